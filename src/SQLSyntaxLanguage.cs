@@ -32,7 +32,7 @@ namespace DaldaTra.SQLEditor
             }
 
             // Register the structure matcher
-            StructureMatcher structureMatcher = new StructureMatcher();
+            StructureMatcher structureMatcher = new SQLStructureMatcher();
             structureMatcher.CanMatchAngleBraces = false;
             structureMatcher.CanMatchCurlyBraces = false;
             structureMatcher.CanMatchSquareBraces = false;

@@ -22,11 +22,6 @@ using System.Windows.Forms;
 
 namespace DaldaTra.SQLEditor
 {
-    public delegate void DocumentModifiedChangedDelegate();
-    public delegate void TextChangedDelegate();
-    public delegate void QueryRunDelegate();
-    public delegate void FileSaveDelegate();
-
     public partial class seldeNia : UserControl
     {
 
@@ -457,7 +452,7 @@ namespace DaldaTra.SQLEditor
             get
             {
                 StringBuilder sb = new StringBuilder();
-                SQLParserResult pr = SQLParser.StaticParseTokens(this.usrText);
+                SQLParseData pr = SQLParser.StaticParseTokens(this.usrText);
 
                 foreach (clsSQLStatementToken t in pr.SQLStatementTokens)
                 {
@@ -582,13 +577,13 @@ namespace DaldaTra.SQLEditor
         {
             // Only the selection or the statement under the caret is parsed. With neither, an
             // empty string is parsed.
-            SQLParserResult psr = SQLParser.StaticParseSqlStatements(this.usrCurrentStatement);
+            SQLParseData psr = SQLParser.StaticParseSqlStatements(this.usrCurrentStatement);
             return psr.SQLStatementSet;
         }
 
         public clsSQLStatementSet usrGetSQLStatementSet()
         {
-            SQLParserResult psr = SQLParser.StaticParseSqlStatements(this.usrText);
+            SQLParseData psr = SQLParser.StaticParseSqlStatements(this.usrText);
             return psr.SQLStatementSet;
         }
 
@@ -878,7 +873,7 @@ namespace DaldaTra.SQLEditor
                 }
                 else
                 {
-                    this.syntaxeditor.Document.OutliningMode = OutliningMode.Disabled;
+                    this.syntaxeditor.Document.OutliningMode = OutliningMode.None;
                     this.syntaxeditor.IsOutliningMarginVisible = false;
                 }
             }
