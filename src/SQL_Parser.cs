@@ -84,10 +84,9 @@ namespace DaldaTra.SQLEditor
             if (request.Snapshot.Text.StartsWith(PARSE_TYPE_SQL_STATEMENTS))
             {
                 // This is the number of characters the marker line puts ahead of the SQL.
-                // Subtracting it from token offsets maps them back to the caller's text. Because
-                // of the trailing -1, each offset stays one above the true marker-plus-newline
-                // length.
-                int skipLocation = PARSE_TYPE_SQL_STATEMENTS.Length + Environment.NewLine.Length - 1;
+                // Subtracting it from token offsets maps them back to the caller's text. The
+                // snapshot holds the marker's line end as one character on every platform.
+                int skipLocation = PARSE_TYPE_SQL_STATEMENTS.Length + 1;
 
                 parseData.SQLStatementSet.SQL = request.Snapshot.Text.Substring(skipLocation);
 
@@ -178,7 +177,7 @@ namespace DaldaTra.SQLEditor
             }
             else if (request.Snapshot.Text.StartsWith(PARSE_TYPE_TOKENS))
             {
-                int skipLocation = PARSE_TYPE_TOKENS.Length + Environment.NewLine.Length - 1;
+                int skipLocation = PARSE_TYPE_TOKENS.Length + 1;
 
                 // Read the tokens and create a collection of custom parser tokens
                 var tokens = request.Snapshot.GetReader(0);
