@@ -286,7 +286,7 @@ namespace DaldaTra.SQLEditor
             }
 
             // Refresh active token index, which may have changed
-            for (int i = 1; i < parserResult.FullStatementTokens.Count; i++)
+            for (int i = 0; i < parserResult.FullStatementTokens.Count; i++)
             {
                 if (parserResult.FullStatementTokens[i] == parserResult.ActiveToken)
                 {
@@ -297,7 +297,8 @@ namespace DaldaTra.SQLEditor
 
             // Assign subquery IDs and levels to all tokens
             int statementLevel = 0;
-            int parenInStateLevel = 0;
+            // A "(" at index 0 is handled outside the loop below, so it is counted here.
+            int parenInStateLevel = parserResult.FullStatementTokens[0].IsOpenParenthesis ? 1 : 0;
             List<int> statementLevelID = new List<int>();
             int parentStatementIDOffset = 1;
             // statementLevelID works as a stack of statement IDs. The last entry is the current
@@ -421,7 +422,7 @@ namespace DaldaTra.SQLEditor
             }
 
             // Refresh active token index, which may have changed
-            for (int i = 1; i < parserResult.ContextStatementTokens.Count; i++)
+            for (int i = 0; i < parserResult.ContextStatementTokens.Count; i++)
             {
                 if (parserResult.ContextStatementTokens[i] == parserResult.ActiveToken)
                 {
