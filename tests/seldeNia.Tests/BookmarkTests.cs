@@ -1,0 +1,199 @@
+using System.Linq;
+using System.Windows.Forms;
+using ActiproSoftware.Text;
+using ActiproSoftware.Text.Tagging;
+using ActiproSoftware.Text.Tagging.Implementation;
+using DaldaTra.SQLEditor;
+using Xunit;
+
+namespace seldeNia.Tests
+{
+    public class BookmarkTests
+    {
+        private const string Text = "SELECT 1;\nSELECT 2;\nSELECT 3;\nSELECT 4;\n";
+
+        private static int Bookmarks(EditorHost host) => host.SyntaxEditor.Document.IndicatorManager.Bookmarks.Count;
+
+        private static HighlightRangeTagger Tagger(EditorHost host)
+        {
+            Assert.True(host.SyntaxEditor.Document.Properties.TryGetValue(typeof(HighlightRangeTagger), out HighlightRangeTagger tagger));
+            return tagger;
+        }
+
+        private static void Select(EditorHost host, int start, int end) => host.SyntaxEditor.ActiveView.Selection.SelectRange(new TextRange(start, end));
+
+        private static void Click(EditorHost host, string item) => host.Field<ToolStripItem>(item).PerformClick();
+
+        /// <summary>Bookmarks the lines holding these offsets through the context menu.</summary>
+        private static void Mark(EditorHost host, params int[] offsets)
+        {
+            foreach (int offset in offsets)
+            {
+                host.Caret(offset);
+                Click(host, "tsmiEditorBookmarkToggle");
+            }
+        }
+
+        /// <summary>Clicks the item and answers the prompt it opens; returns how many prompts opened.</summary>
+        private static int ClickAnswering(EditorHost host, string item, DialogResult answer)
+        {
+            int prompts = 0;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != host.Form && f.Modal).ToList())
+                    {
+                        prompts++;
+                        form.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                Click(host, item);
+            }
+            return prompts;
+        }
+
+        [Fact]
+        public void ToggleBookmarkAddsAndRemovesTheCaretLinesBookmark()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Mark(host, 12);
+                Assert.Equal(1, Bookmarks(host));
+
+                host.Caret(15);
+                Click(host, "tsmiBookmarkToggle");
+                Assert.Equal(0, Bookmarks(host));
+            }
+        }
+
+        [Fact]
+        public void NextBookmarkGoesDownAndWrapsToTheFirst()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Mark(host, 3, 25);
+                host.Caret(12);
+
+                Click(host, "tsmiEditorBookmarkGotoNext");
+                Assert.Equal(20, host.CaretOffset);
+                Click(host, "tsmiBookmarkNext");
+                Assert.Equal(0, host.CaretOffset);
+            }
+        }
+
+        [Fact]
+        public void PreviousBookmarkGoesUpAndWrapsToTheLast()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Mark(host, 3, 25);
+                host.Caret(12);
+
+                Click(host, "tsmiEditorBookmarkGotoPrevious");
+                Assert.Equal(0, host.CaretOffset);
+                Click(host, "tsmiBookmarkPrevious");
+                Assert.Equal(20, host.CaretOffset);
+            }
+        }
+
+        [Fact]
+        public void ClearAllBookmarksAsksAndNoKeepsThem()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Mark(host, 3, 25);
+
+                Assert.Equal(1, ClickAnswering(host, "tsmiEditorBookmarkClearAll", DialogResult.No));
+                Assert.Equal(2, Bookmarks(host));
+                Assert.Equal(1, ClickAnswering(host, "tsmiBookmarkClearAll", DialogResult.Yes));
+                Assert.Equal(0, Bookmarks(host));
+                Assert.Equal(0, ClickAnswering(host, "tsmiBookmarkClearAll", DialogResult.Yes));
+            }
+        }
+
+        [Fact]
+        public void HighlightSelectedTextKeepsTheSelectedRange()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Select(host, 17, 28);
+                Click(host, "tsmiEditorHighlightSelectedText");
+                Select(host, 0, 6);
+                Click(host, "tsbHighlightSelectedText");
+
+                Assert.Equal(new[] { "2;\nSELECT 3", "SELECT" }, Tagger(host).Ranges.Select(r => r.Text));
+            }
+        }
+
+        [Fact]
+        public void ClearAllHighlightingAsksAndNoKeepsIt()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Select(host, 0, 6);
+                Click(host, "tsbHighlightSelectedText");
+
+                Assert.Equal(1, ClickAnswering(host, "tsmiEditorHighlightClearAll", DialogResult.No));
+                Assert.Equal(1, Tagger(host).Count);
+                Assert.Equal(1, ClickAnswering(host, "tsbHighlightingClearAll", DialogResult.Yes));
+                Assert.Equal(0, Tagger(host).Count);
+                Assert.Equal(0, ClickAnswering(host, "tsbHighlightingClearAll", DialogResult.Yes));
+            }
+        }
+
+        [Fact]
+        public void BookmarksAndHighlightsFollowTheirTextAcrossEdits()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Mark(host, 25);
+                Select(host, 30, 36);
+                Click(host, "tsmiEditorHighlightSelectedText");
+
+                host.Caret(0);
+                host.Editor.usrSelectedText = "-- added\n-- lines\n";
+                Select(host, 18, 28);
+                host.Editor.usrSelectedText = "";
+                Assert.Equal("SELECT 3;\nSELECT 4;\n", host.SyntaxEditor.Text.Substring(28));
+
+                host.Caret(0);
+                Click(host, "tsmiEditorBookmarkGotoNext");
+                Assert.Equal(28, host.CaretOffset);
+                Assert.Equal("SELECT", Tagger(host).Ranges.Single().Text);
+                Assert.Equal(38, Tagger(host).Ranges.Single().StartOffset);
+
+                host.Caret(30);
+                Click(host, "tsmiEditorBookmarkToggle");
+                Assert.Equal(0, Bookmarks(host));
+            }
+        }
+
+        [Fact]
+        public void FindNextSkipsFilteredBookmarksAndTheCaretLineAndWrapsOnlyWhenAllowed()
+        {
+            using (var host = new EditorHost(Text))
+            {
+                Mark(host, 3, 13, 25);
+                var bookmarks = host.SyntaxEditor.Document.IndicatorManager.Bookmarks;
+                var lines = host.SyntaxEditor.Document.CurrentSnapshot.Lines;
+                int Find(int line, bool up, bool wrap)
+                {
+                    var found = bookmarks.FindNext(lines[line], new TagSearchOptions<BookmarkIndicatorTag> { SearchUp = up, CanWrap = wrap, Filter = tr => tr.Tag.IsEnabled });
+                    return found == null ? -1 : found.VersionRange.Translate(host.SyntaxEditor.Document.CurrentSnapshot).StartOffset;
+                }
+
+                Assert.Equal(20, Find(1, false, false));
+                Assert.Equal(-1, Find(2, false, false));
+                Assert.Equal(0, Find(2, false, true));
+                Assert.Equal(-1, Find(0, true, false));
+                Assert.Equal(20, Find(0, true, true));
+
+                bookmarks.FindNext(lines[0], new TagSearchOptions<BookmarkIndicatorTag>()).Tag.IsEnabled = false;
+                Assert.Equal(20, Find(0, false, false));
+                Assert.Equal(0, Find(2, true, false));
+            }
+        }
+    }
+}
