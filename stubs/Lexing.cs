@@ -196,7 +196,8 @@ namespace ActiproSoftware.Text.Lexing
 
         public ITextSnapshot Snapshot { get; }
         public ITextSnapshotReaderOptions Options { get; } = new TextSnapshotReaderOptions();
-        public IToken Token => _index < _tokens.Count ? _tokens[_index] : null;
+        /// <summary>The token at the offset; at the snapshot end, the last token, which ends there.</summary>
+        public IToken Token => _index < _tokens.Count ? _tokens[_index] : _tokens.LastOrDefault();
         public bool IsAtTokenStart => Token != null && Token.StartOffset == _offset;
         public bool IsAtSnapshotEnd => _index >= _tokens.Count;
         public string TokenText => Token == null ? string.Empty : Snapshot.GetSubstring(Token.StartOffset, Token.Length);

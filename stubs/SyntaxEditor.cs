@@ -21,6 +21,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
     public interface ITextView
     {
         SyntaxEditor SyntaxEditor { get; }
+        PropertyDictionary Properties { get; }
     }
 
     public interface IEditorView : ITextView
@@ -215,12 +216,14 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
         }
 
         public event EventHandler IsModifiedChanged;
+        internal event EventHandler LanguageChanged;
 
         /// <summary>The language's document tagger providers create their taggers for this document.</summary>
         protected override void OnLanguageChanged()
         {
             foreach (ICodeDocumentTaggerProvider provider in Language?.Services.OfType<ICodeDocumentTaggerProvider>() ?? Enumerable.Empty<ICodeDocumentTaggerProvider>())
                 provider.OnDocumentLanguageAttached(this);
+            LanguageChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public OutliningManager OutliningManager { get; }
@@ -303,6 +306,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
         IEditorViewOverlayPaneCollection IEditorView.OverlayPanes => OverlayPanes;
         public bool IsActive => true;
         public TextBox TextBox => _textBox;
+        public PropertyDictionary Properties { get; } = new PropertyDictionary();
 
         public ITextSnapshotReader GetReader() => CurrentSnapshot.GetReader(_caret);
 
@@ -547,6 +551,11 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             _document.TextChanged += Document_TextChanged;
             _document.IsModifiedChanged += (sender, e) => DocumentIsModifiedChanged?.Invoke(this, EventArgs.Empty);
             _document.IsReadOnlyChanged += (sender, e) => _textBox.ReadOnly = _document.IsReadOnly;
+            _document.LanguageChanged += (sender, e) =>
+            {
+                foreach (ITextViewTaggerProvider provider in _document.Language?.Services.OfType<ITextViewTaggerProvider>() ?? Enumerable.Empty<ITextViewTaggerProvider>())
+                    provider.OnViewLanguageAttached(_view);
+            };
             _textBox.KeyDown += (sender, e) => OnKeyDown(e);
             _textBox.KeyPress += (sender, e) => OnKeyPress(e);
             _textBox.KeyUp += (sender, e) => OnKeyUp(e);
