@@ -312,7 +312,7 @@ namespace DaldaTra.SQLEditor
         {
             // The scripting menu item's visibility is read back as the state of all seven items
             // set together below.
-            get { return this.tsmiEditorScripting.Visible; }
+            get { return this.tsmiEditorScripting.Available; }
             set
             {
                 this.tsbQueryRun.Visible = value;
@@ -618,6 +618,7 @@ namespace DaldaTra.SQLEditor
             // Resetting the flag makes the saved text the new baseline. If the flag was set,
             // DocumentModifiedChanged can fire here.
             this.syntaxeditor.Document.IsModified = false;
+            fi.Refresh();
             this.usrIsReadOnly = fi.IsReadOnly;
             this.usrFileLastWriteTimeUtcAtLoad = fi.LastWriteTimeUtc;
         }
