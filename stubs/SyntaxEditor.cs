@@ -200,6 +200,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
     public class EditorDocument : TextDocument, IEditorDocument
     {
         private bool _isModified;
+        private bool _loading;
         private OutliningMode _outliningMode = OutliningMode.Automatic;
 
         public EditorDocument()
@@ -208,7 +209,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             IndicatorManager = new IndicatorManager(this);
             TextChanged += (sender, e) =>
             {
-                if (e.DeletedLength > 0 || e.InsertedLength > 0)
+                if ((e.DeletedLength > 0 || e.InsertedLength > 0) && !_loading)
                     IsModified = true;
                 OutliningManager.Update();
             };
@@ -255,7 +256,9 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
 
         public bool LoadFile(string path)
         {
+            _loading = true;
             SetText(File.ReadAllText(path));
+            _loading = false;
             UndoHistory.Clear();
             IsModified = false;
             return true;
@@ -450,6 +453,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 _textBox.Text = CurrentSnapshot.Text.Replace("\n", Environment.NewLine);
                 _syncing = false;
                 WriteSelectionToTextBox();
+                _editor.RaiseViewSelectionChanged();
             }
         }
 
@@ -547,7 +551,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             _document.TextChanged += Document_TextChanged;
             _document.IsModifiedChanged += (sender, e) => DocumentIsModifiedChanged?.Invoke(this, EventArgs.Empty);
             _document.IsReadOnlyChanged += (sender, e) => _textBox.ReadOnly = _document.IsReadOnly;
-            _textBox.KeyDown += (sender, e) => OnKeyDown(e);
+            _textBox.KeyDown += TextBox_KeyDown;
             _textBox.KeyPress += (sender, e) => OnKeyPress(e);
             _textBox.KeyUp += (sender, e) => OnKeyUp(e);
         }
@@ -623,6 +627,18 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 return;
             foreach (IEditorDocumentTextChangeEventSink sink in _document.Language.Services.OfType<IEditorDocumentTextChangeEventSink>().ToList())
                 notify(sink);
+        }
+
+        /// <summary>The host sees the key first. A typed Tab becomes spaces to the next tab stop while AutoConvertTabsToSpaces is on.</summary>
+        private void TextBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            OnKeyDown(e);
+            if (e.Handled || e.KeyData != Keys.Tab || !_document.AutoConvertTabsToSpaces)
+                return;
+            e.SuppressKeyPress = true;
+            TextPosition position = _view.CaretPosition;
+            int column = _view.CurrentSnapshot.Lines[position.Line].Text.Substring(0, position.Character).Aggregate(0, (c, ch) => ch == '\t' ? (c / _document.TabSize + 1) * _document.TabSize : c + 1);
+            _view.SelectedText = new string(' ', _document.TabSize - column % _document.TabSize);
         }
 
         internal void RaiseViewSelectionChanged()
