@@ -201,6 +201,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
     public class EditorDocument : TextDocument, IEditorDocument
     {
         private bool _isModified;
+        private bool _loading;
         private OutliningMode _outliningMode = OutliningMode.Automatic;
 
         public EditorDocument()
@@ -209,7 +210,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             IndicatorManager = new IndicatorManager(this);
             TextChanged += (sender, e) =>
             {
-                if (e.DeletedLength > 0 || e.InsertedLength > 0)
+                if ((e.DeletedLength > 0 || e.InsertedLength > 0) && !_loading)
                     IsModified = true;
                 OutliningManager.Update();
             };
@@ -258,7 +259,9 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
 
         public bool LoadFile(string path)
         {
+            _loading = true;
             SetText(File.ReadAllText(path));
+            _loading = false;
             UndoHistory.Clear();
             IsModified = false;
             return true;
@@ -454,6 +457,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 _textBox.Text = CurrentSnapshot.Text.Replace("\n", Environment.NewLine);
                 _syncing = false;
                 WriteSelectionToTextBox();
+                _editor.RaiseViewSelectionChanged();
             }
         }
 
@@ -556,7 +560,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 foreach (ITextViewTaggerProvider provider in _document.Language?.Services.OfType<ITextViewTaggerProvider>() ?? Enumerable.Empty<ITextViewTaggerProvider>())
                     provider.OnViewLanguageAttached(_view);
             };
-            _textBox.KeyDown += (sender, e) => OnKeyDown(e);
+            _textBox.KeyDown += TextBox_KeyDown;
             _textBox.KeyPress += (sender, e) => OnKeyPress(e);
             _textBox.KeyUp += (sender, e) => OnKeyUp(e);
         }
@@ -632,6 +636,18 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 return;
             foreach (IEditorDocumentTextChangeEventSink sink in _document.Language.Services.OfType<IEditorDocumentTextChangeEventSink>().ToList())
                 notify(sink);
+        }
+
+        /// <summary>The host sees the key first. A typed Tab becomes spaces to the next tab stop while AutoConvertTabsToSpaces is on.</summary>
+        private void TextBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            OnKeyDown(e);
+            if (e.Handled || e.KeyData != Keys.Tab || !_document.AutoConvertTabsToSpaces)
+                return;
+            e.SuppressKeyPress = true;
+            TextPosition position = _view.CaretPosition;
+            int column = _view.CurrentSnapshot.Lines[position.Line].Text.Substring(0, position.Character).Aggregate(0, (c, ch) => ch == '\t' ? (c / _document.TabSize + 1) * _document.TabSize : c + 1);
+            _view.SelectedText = new string(' ', _document.TabSize - column % _document.TabSize);
         }
 
         internal void RaiseViewSelectionChanged()
