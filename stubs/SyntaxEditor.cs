@@ -459,6 +459,11 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 WriteSelectionToTextBox();
                 _editor.RaiseViewSelectionChanged();
             }
+            else
+            {
+                // Typed text: the caret follows it before anyone reads the new text.
+                _anchor = _caret = e.Offset + e.InsertedLength;
+            }
         }
 
         private static int MoveOffset(int offset, TextSnapshotChangedEventArgs e)
@@ -518,7 +523,6 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             {
                 _syncing = false;
             }
-            _anchor = _caret = prefix + inserted.Length;
             ReadSelectionFromTextBox();
             _editor.RaiseViewSelectionChanged();
         }
