@@ -667,8 +667,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                     _view.SelectAll();
                     return true;
                 case Keys.Control | Keys.F:
-                    if (_view.OverlayPanes["Search"] == null)
-                        _view.OverlayPanes.AddSearch(false);
+                    _view.OverlayPanes.ShowFind();
                     return true;
                 case Keys.Control | Keys.Space:
                     _document.Language?.GetService<ICompletionProvider>()?.RequestSession(_view, false);
