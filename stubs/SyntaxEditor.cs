@@ -468,6 +468,8 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 return;
             _syncing = true;
             int start = ToViewOffset(StartOffset);
+            // Mono's TextBox may drop a selection over line ends unless it is first collapsed.
+            _textBox.Select(start, 0);
             _textBox.Select(start, ToViewOffset(EndOffset) - start);
             _syncing = false;
         }
@@ -477,7 +479,8 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             if (_syncing)
                 return;
             int start = ToDocumentOffset(_textBox.SelectionStart);
-            int end = ToDocumentOffset(_textBox.SelectionStart + _textBox.SelectionLength);
+            // Mono's SelectionLength counts line ends wrongly; the selected text is right.
+            int end = ToDocumentOffset(_textBox.SelectionStart + _textBox.SelectedText.Length);
             // The caret stays at whichever end it was at before.
             bool caretAtStart = _caret == StartOffset && _caret != EndOffset && end != start;
             if (start == StartOffset && end == EndOffset)
@@ -674,7 +677,30 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                     _document.Language?.GetService<ICompletionProvider>()?.RequestSession(_view, false);
                     return true;
             }
+            ToolStripMenuItem item = ShortcutItem(ContextMenuStrip?.Items, keyData);
+            if (item != null)
+            {
+                item.PerformClick();
+                return true;
+            }
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
+        /// The enabled menu item with these shortcut keys. Mono gives a closed ContextMenuStrip no
+        /// shortcut keys, so the editor offers them to its menu.
+        /// </summary>
+        private static ToolStripMenuItem ShortcutItem(ToolStripItemCollection items, Keys keyData)
+        {
+            foreach (ToolStripMenuItem item in items?.OfType<ToolStripMenuItem>() ?? Enumerable.Empty<ToolStripMenuItem>())
+            {
+                if (item.Enabled && item.ShortcutKeys == keyData && !item.HasDropDownItems)
+                    return item;
+                ToolStripMenuItem child = ShortcutItem(item.DropDownItems, keyData);
+                if (child != null)
+                    return child;
+            }
+            return null;
         }
     }
 }
