@@ -27,11 +27,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
 
         public void ConvertSpacesToTabs() => ChangeSelectedLines(line => Lead(line, Width(line), true));
 
-        public void TrimAllTrailingWhitespace()
-        {
-            ITextSnapshot snapshot = _view.CurrentSnapshot;
-            ChangeLines(0, snapshot.Lines.Count - 1, line => line.TrimEnd(' ', '\t'), false);
-        }
+        public void TrimAllTrailingWhitespace() => ChangeLines(0, _view.CurrentSnapshot.Lines.Count - 1, line => line.TrimEnd(' ', '\t'), false);
 
         public void CommentLines()
         {
@@ -123,9 +119,9 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             int end = snapshot.Lines[last].EndOffset;
             string[] lines = snapshot.GetSubstring(start, end - start).Split('\n');
             string[] changed = lines.Select(change).ToArray();
-            string text = string.Join("\n", changed);
-            if (text == string.Join("\n", lines))
+            if (changed.SequenceEqual(lines))
                 return;
+            string text = string.Join("\n", changed);
             TextPosition anchor = snapshot.OffsetToPosition(_view.TextRange.StartOffset);
             TextPosition caret = snapshot.OffsetToPosition(_view.CaretOffset);
             bool caretFirst = _view.CaretOffset < _view.TextRange.StartOffset;

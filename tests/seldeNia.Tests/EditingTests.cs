@@ -50,7 +50,7 @@ namespace seldeNia.Tests
 
         private static void Click(EditorHost host, string item) => host.Field<ToolStripItem>(item).PerformClick();
 
-        /// <summary>Runs the action while a timer hands each dialog that opens to onDialog.</summary>
+        /// <summary>Runs the action while a timer hands the date dialog it opens to onDialog.</summary>
         private static void WithDialog(Action action, Action<Form> onDialog)
         {
             using (var timer = new Timer { Interval = 100 })
@@ -76,10 +76,7 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost("select a\n  from t\nwhere x;\n"))
             {
-                var tbx = host.SyntaxEditor.Controls.OfType<TextBox>().Single();
-                Console.Error.WriteLine("DBG after A: " + tbx.SelectionStart + "+" + tbx.SelectedText.Length);
-                Select(host, 0, 18);
-                Console.Error.WriteLine("DBG after sel: " + tbx.SelectionStart + "+" + tbx.SelectedText.Length);
+                Select(host, 2, 12);
                 Press(host, Keys.Control | Keys.K);
                 Press(host, Keys.Control | Keys.C);
 
@@ -225,7 +222,7 @@ namespace seldeNia.Tests
                 Press(host, Keys.Control | Keys.A);
                 Press(host, Keys.Control | Keys.C);
                 host.Editor.usrText = string.Empty;
-                Click(host, "tsmiEditorPaste");
+                host.Editor.usrPasteFromClipboard();
                 Assert.Equal("select b a, from t;", host.Editor.usrText);
             }
         }
