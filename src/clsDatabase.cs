@@ -32,7 +32,8 @@ namespace DaldaTra.Database
     /// </summary>
     public class clsDatabase
     {
-        // Reserved words are quoted even though they are plain identifiers.
+        // Reserved words, and every word that Sql.langdef lexes as a keyword, are quoted even
+        // though they are plain identifiers.
         private static readonly HashSet<string> _keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "BETWEEN", "BY", "CASE", "CHECK",
@@ -42,7 +43,10 @@ namespace DaldaTra.Database
             "IS", "JOIN", "KEY", "LEFT", "LIKE", "LIMIT", "NOT", "NULL", "OF", "ON", "OR", "ORDER",
             "OUTER", "PRIMARY", "REFERENCES", "RIGHT", "ROW", "SCHEMA", "SELECT", "SET", "TABLE",
             "THEN", "TO", "TOP", "UNION", "UNIQUE", "UPDATE", "USER", "VALUES", "VIEW", "WHEN",
-            "WHERE", "WITH"
+            "WHERE", "WITH", "ATTACH", "BEGIN", "BULK", "CAST", "COMMIT", "COPY", "DECLARE", "ESCAPE",
+            "EXEC", "EXECUTE", "FUNCTION", "IF", "MERGE", "OFFSET", "OPTION", "OVER", "PARTITION",
+            "PROCEDURE", "PUT", "QUALIFY", "REVOKE", "ROLLBACK", "STAGE", "TRANSACTION", "TRUNCATE",
+            "USE", "WINDOW"
         };
 
         public clsDatabase(DatabaseTypeEnum databaseType, bool isSchemas)

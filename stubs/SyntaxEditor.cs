@@ -416,7 +416,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
 
         private bool ViewUsesCrLf => _textBox.Text.Contains("\r\n");
 
-        private int ToViewOffset(int offset)
+        internal int ToViewOffset(int offset)
         {
             if (!ViewUsesCrLf)
                 return offset;
@@ -501,6 +501,9 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             while (suffix < oldText.Length - prefix && suffix < newText.Length - prefix && oldText[oldText.Length - 1 - suffix] == newText[newText.Length - 1 - suffix])
                 suffix++;
             string inserted = newText.Substring(prefix, newText.Length - prefix - suffix);
+            // The caret is past the typed text before the change, so the sinks that read it
+            // (completion after a typed ".") see where the user is.
+            _anchor = _caret = prefix + inserted.Length;
             _syncing = true;
             try
             {
@@ -510,7 +513,6 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             {
                 _syncing = false;
             }
-            _anchor = _caret = prefix + inserted.Length;
             ReadSelectionFromTextBox();
             _editor.RaiseViewSelectionChanged();
         }
@@ -557,6 +559,9 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
         public event EventHandler<OverlayPaneEventArgs> OverlayPaneClosed;
         public event EventHandler<EditorViewSelectionEventArgs> ViewSelectionChanged;
         public event EventHandler<EditorViewSearchEventArgs> ViewSearch;
+
+        /// <summary>The open completion list, which gets the command keys first.</summary>
+        internal IntelliPrompt.Implementation.CompletionSession CompletionSession { get; set; }
 
         public IEditorDocument Document => _document;
         public IEditorView ActiveView => _view;
@@ -646,6 +651,8 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            if (CompletionSession != null && CompletionSession.ProcessKey(keyData))
+                return true;
             switch (keyData)
             {
                 case Keys.Control | Keys.Z:
