@@ -517,9 +517,6 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             while (suffix < oldText.Length - prefix && suffix < newText.Length - prefix && oldText[oldText.Length - 1 - suffix] == newText[newText.Length - 1 - suffix])
                 suffix++;
             string inserted = newText.Substring(prefix, newText.Length - prefix - suffix);
-            // The caret is past the typed text before the change, so the sinks that read it
-            // (completion after a typed ".") see where the user is.
-            _anchor = _caret = prefix + inserted.Length;
             _syncing = true;
             try
             {
