@@ -223,7 +223,7 @@ namespace DaldaTra.SQLEditor
                     }
                     foreach (clsTable table in schema.Tables.Values)
                     {
-                        Tables = true;
+                        Tables |= !table.IsView;
                         CompletionItem citem = new CompletionItem(table.NameDelimitedIfNecessary, new SQLCompletionImageSourceProvider(table), null);
                         if (table.IsView) Views = true;
                         citem.Tag = table.IsView ? "view" : "table";
@@ -283,13 +283,13 @@ namespace DaldaTra.SQLEditor
             {
                 foreach (clsTable table in database.Tables.Values)
                 {
-                    Tables = true;
-
                     // Tables whose names end in "(log)" are left out on DB2I.
                     if (database.DatabaseType == DatabaseTypeEnum.DB2I)
                     {
                         if (table.Name.EndsWith("(log)")) continue;
                     }
+
+                    Tables |= !table.IsView;
 
                     CompletionItem citem = new CompletionItem(table.NameDelimitedIfNecessary, new SQLCompletionImageSourceProvider(table), null);
                     if(table.IsView) Views = true;

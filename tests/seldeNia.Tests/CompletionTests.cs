@@ -143,10 +143,19 @@ namespace seldeNia.Tests
         [Fact]
         public void FilterTabsShowOnlyKindsWithItemsAndEachTabItsKind()
         {
-            using (var host = Host("SELECT * FROM ", Database(), 14))
+            clsDatabase database = Database();
+            var reports = new clsSchema(database, "rpt");
+            Table(database, reports, "Totals", true, "Total");
+            database.Schemas.Add(reports.Name, reports);
+            using (var host = Host("SELECT * FROM ", database, 14))
             {
                 Type(host, "sales.");
                 Assert.Equal(new[] { "all", "tables", "other" }, Tabs(host));
+            }
+            using (var host = Host("SELECT * FROM ", database, 14))
+            {
+                Type(host, "rpt.");
+                Assert.Equal(new[] { "all", "views", "other" }, Tabs(host));
             }
             using (var host = Host("SELECT * FROM ", Database(), 14))
             {
