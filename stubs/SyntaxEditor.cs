@@ -617,6 +617,8 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             set
             {
                 base.ContextMenuStrip = value;
+                // Mono's TextBox has a menu of its own, which would win over the strip.
+                _textBox.ContextMenu = null;
                 _textBox.ContextMenuStrip = value;
             }
         }
