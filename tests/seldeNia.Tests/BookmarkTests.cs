@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using ActiproSoftware.Text;
 using ActiproSoftware.Text.Tagging;
 using ActiproSoftware.Text.Tagging.Implementation;
 using DaldaTra.SQLEditor;
@@ -20,37 +19,22 @@ namespace seldeNia.Tests
             return tagger;
         }
 
-        private static void Select(EditorHost host, int start, int end) => host.SyntaxEditor.ActiveView.Selection.SelectRange(new TextRange(start, end));
-
-        private static void Click(EditorHost host, string item) => host.Field<ToolStripItem>(item).PerformClick();
-
         /// <summary>Bookmarks the lines holding these offsets through the context menu.</summary>
         private static void Mark(EditorHost host, params int[] offsets)
         {
             foreach (int offset in offsets)
             {
                 host.Caret(offset);
-                Click(host, "tsmiEditorBookmarkToggle");
+                host.Click("tsmiEditorBookmarkToggle");
             }
         }
 
-        /// <summary>Clicks the item and answers the prompt it opens; returns how many prompts opened.</summary>
+        /// <summary>Clicks the item and answers the prompts it opens; returns how many prompts opened.</summary>
         private static int ClickAnswering(EditorHost host, string item, DialogResult answer)
         {
             int prompts = 0;
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != host.Form && f.Modal).ToList())
-                    {
-                        prompts++;
-                        form.DialogResult = answer;
-                    }
-                };
-                timer.Start();
-                Click(host, item);
-            }
+            using (EditorHost.Answer<Form>(form => { prompts++; form.DialogResult = answer; }))
+                host.Click(item);
             return prompts;
         }
 
@@ -63,7 +47,7 @@ namespace seldeNia.Tests
                 Assert.Equal(1, Bookmarks(host));
 
                 host.Caret(15);
-                Click(host, "tsmiBookmarkToggle");
+                host.Click("tsmiBookmarkToggle");
                 Assert.Equal(0, Bookmarks(host));
             }
         }
@@ -76,9 +60,9 @@ namespace seldeNia.Tests
                 Mark(host, 3, 25);
                 host.Caret(12);
 
-                Click(host, "tsmiEditorBookmarkGotoNext");
+                host.Click("tsmiEditorBookmarkGotoNext");
                 Assert.Equal(20, host.CaretOffset);
-                Click(host, "tsmiBookmarkNext");
+                host.Click("tsmiBookmarkNext");
                 Assert.Equal(0, host.CaretOffset);
             }
         }
@@ -91,9 +75,9 @@ namespace seldeNia.Tests
                 Mark(host, 3, 25);
                 host.Caret(12);
 
-                Click(host, "tsmiEditorBookmarkGotoPrevious");
+                host.Click("tsmiEditorBookmarkGotoPrevious");
                 Assert.Equal(0, host.CaretOffset);
-                Click(host, "tsmiBookmarkPrevious");
+                host.Click("tsmiBookmarkPrevious");
                 Assert.Equal(20, host.CaretOffset);
             }
         }
@@ -118,10 +102,10 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost(Text))
             {
-                Select(host, 17, 28);
-                Click(host, "tsmiEditorHighlightSelectedText");
-                Select(host, 0, 6);
-                Click(host, "tsbHighlightSelectedText");
+                host.Select(17, 28);
+                host.Click("tsmiEditorHighlightSelectedText");
+                host.Select(0, 6);
+                host.Click("tsbHighlightSelectedText");
 
                 Assert.Equal(new[] { "2;\nSELECT 3", "SELECT" }, Tagger(host).Ranges.Select(r => r.Text));
             }
@@ -132,8 +116,8 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost(Text))
             {
-                Select(host, 0, 6);
-                Click(host, "tsbHighlightSelectedText");
+                host.Select(0, 6);
+                host.Click("tsbHighlightSelectedText");
 
                 Assert.Equal(1, ClickAnswering(host, "tsmiEditorHighlightClearAll", DialogResult.No));
                 Assert.Equal(1, Tagger(host).Count);
@@ -149,23 +133,23 @@ namespace seldeNia.Tests
             using (var host = new EditorHost(Text))
             {
                 Mark(host, 25);
-                Select(host, 30, 36);
-                Click(host, "tsmiEditorHighlightSelectedText");
+                host.Select(30, 36);
+                host.Click("tsmiEditorHighlightSelectedText");
 
                 host.Caret(0);
                 host.Editor.usrSelectedText = "-- added\n-- lines\n";
-                Select(host, 18, 28);
+                host.Select(18, 28);
                 host.Editor.usrSelectedText = "";
                 Assert.Equal("SELECT 3;\nSELECT 4;\n", host.SyntaxEditor.Text.Substring(28));
 
                 host.Caret(0);
-                Click(host, "tsmiEditorBookmarkGotoNext");
+                host.Click("tsmiEditorBookmarkGotoNext");
                 Assert.Equal(28, host.CaretOffset);
                 Assert.Equal("SELECT", Tagger(host).Ranges.Single().Text);
                 Assert.Equal(38, Tagger(host).Ranges.Single().StartOffset);
 
                 host.Caret(30);
-                Click(host, "tsmiEditorBookmarkToggle");
+                host.Click("tsmiEditorBookmarkToggle");
                 Assert.Equal(0, Bookmarks(host));
             }
         }

@@ -1,8 +1,5 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using ActiproSoftware.UI.WinForms.Controls.SyntaxEditor;
 using ActiproSoftware.UI.WinForms.Controls.SyntaxEditor.IntelliPrompt.Implementation;
 using DaldaTra.Database;
 using Xunit;
@@ -47,29 +44,9 @@ namespace seldeNia.Tests
         {
             var host = new EditorHost(text);
             host.Editor.usrDatabase = database;
-            TextBox(host).Focus();
+            host.View.Focus();
             host.Caret(caret);
             return host;
-        }
-
-        private static TextBox TextBox(EditorHost host) => ((EditorView)host.SyntaxEditor.ActiveView).TextBox;
-
-        /// <summary>Types into the view as a user does, one character at a time.</summary>
-        private static void Type(EditorHost host, string text)
-        {
-            foreach (char c in text)
-            {
-                TextBox(host).SelectedText = c.ToString();
-                Application.DoEvents();
-            }
-        }
-
-        /// <summary>A key as the editor's key handling gets it.</summary>
-        private static void Key(EditorHost host, Keys keys)
-        {
-            var msg = Message.Create(TextBox(host).Handle, 0x100, IntPtr.Zero, IntPtr.Zero);
-            typeof(SyntaxEditor).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host.SyntaxEditor, new object[] { msg, keys });
-            Application.DoEvents();
         }
 
         private static ListBox List(EditorHost host) => host.SyntaxEditor.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<ListBox>()).FirstOrDefault();
@@ -83,12 +60,12 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT \nFROM dbo.Customers", Database(), 7))
             {
-                Key(host, Keys.Control | Keys.Space);
+                host.Press(Keys.Control | Keys.Space);
                 Assert.Subset(Items(host).ToHashSet(), new[] { "dbo", "sales", "CustomerId", "Name", "CreatedAt", "IsActive" }.ToHashSet());
             }
             using (var host = Host("SELECT \nFROM dbo.Customers, dbo.Orders", Database(), 7))
             {
-                Key(host, Keys.Control | Keys.Space);
+                host.Press(Keys.Control | Keys.Space);
                 Assert.Contains("sales", Items(host));
                 Assert.DoesNotContain("Name", Items(host));
             }
@@ -99,7 +76,7 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT * FROM ", Database(), 14))
             {
-                Type(host, "dbo.");
+                host.Type("dbo.");
                 Assert.Subset(Items(host).ToHashSet(), new[] { "ActiveCustomers", "Customers", "Orders" }.ToHashSet());
                 Assert.DoesNotContain("Invoices", Items(host));
             }
@@ -110,7 +87,7 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT * FROM ", Database(), 14))
             {
-                Type(host, "dbo.Orders.");
+                host.Type("dbo.Orders.");
                 Assert.Subset(Items(host).ToHashSet(), new[] { "OrderId", "[Order Date]", "Payload" }.ToHashSet());
                 Assert.DoesNotContain("CustomerId", Items(host));
             }
@@ -121,7 +98,7 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT \nFROM dbo.Orders o", Database(), 7))
             {
-                Type(host, "o.");
+                host.Type("o.");
                 Assert.Subset(Items(host).ToHashSet(), new[] { "OrderId", "[Order Date]", "Payload" }.ToHashSet());
                 Assert.DoesNotContain("sales", Items(host));
             }
@@ -132,10 +109,10 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT * FROM ", Database(false), 14))
             {
-                Key(host, Keys.Control | Keys.Space);
+                host.Press(Keys.Control | Keys.Space);
                 Assert.Subset(Items(host).ToHashSet(), new[] { "ActiveCustomers", "Customers", "Orders" }.ToHashSet());
-                Key(host, Keys.Escape);
-                Type(host, "Orders.");
+                host.Press(Keys.Escape);
+                host.Type("Orders.");
                 Assert.Subset(Items(host).ToHashSet(), new[] { "OrderId", "\"Order Date\"", "Payload" }.ToHashSet());
             }
         }
@@ -149,17 +126,17 @@ namespace seldeNia.Tests
             database.Schemas.Add(reports.Name, reports);
             using (var host = Host("SELECT * FROM ", database, 14))
             {
-                Type(host, "sales.");
+                host.Type("sales.");
                 Assert.Equal(new[] { "all", "tables", "other" }, Tabs(host));
             }
             using (var host = Host("SELECT * FROM ", database, 14))
             {
-                Type(host, "rpt.");
+                host.Type("rpt.");
                 Assert.Equal(new[] { "all", "views", "other" }, Tabs(host));
             }
             using (var host = Host("SELECT * FROM ", Database(), 14))
             {
-                Type(host, "dbo.");
+                host.Type("dbo.");
                 Assert.Equal(new[] { "all", "tables", "views", "other" }, Tabs(host));
                 List(host).Parent.Controls.OfType<TabControl>().Single().SelectedIndex = 2;
                 Assert.Equal(new[] { "ActiveCustomers" }, Items(host));
@@ -171,7 +148,7 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT \nFROM dbo.Customers", Database(), 7))
             {
-                Key(host, Keys.Control | Keys.Space);
+                host.Press(Keys.Control | Keys.Space);
                 var items = List(host).Items.Cast<CompletionItem>().ToDictionary(i => i.Text);
                 Assert.All(new[] { "dbo", "Name", "CreatedAt" }, name => Assert.NotNull(items[name].ImageSourceProvider.GetImageSource()));
                 Assert.Null(items["Customers"].ImageSourceProvider);
@@ -183,15 +160,15 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT \nFROM dbo.Orders", Database(), 7))
             {
-                Key(host, Keys.Control | Keys.Space);
-                Type(host, "or");
+                host.Press(Keys.Control | Keys.Space);
+                host.Type("or");
                 Assert.Equal(new[] { "OrderId", "Orders", "[Order Date]" }, Items(host));
-                Key(host, Keys.Down);
-                Key(host, Keys.Down);
-                Key(host, Keys.Enter);
+                host.Press(Keys.Down);
+                host.Press(Keys.Down);
+                host.Press(Keys.Enter);
                 Assert.Null(List(host));
                 Assert.Equal("SELECT [Order Date]\nFROM dbo.Orders", host.Editor.usrText);
-                Key(host, Keys.Control | Keys.Z);
+                host.Press(Keys.Control | Keys.Z);
                 Assert.Equal("SELECT or\nFROM dbo.Orders", host.Editor.usrText);
             }
         }
@@ -201,16 +178,16 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT * FROM ", null, 14))
             {
-                Type(host, "dbo.");
-                Key(host, Keys.Control | Keys.Space);
+                host.Type("dbo.");
+                host.Press(Keys.Control | Keys.Space);
                 Assert.Null(List(host));
             }
             using (var host = Host("SELECT * FROM ", Database(), 14))
             {
-                Type(host, "dbo.Orders.OrderId.");
+                host.Type("dbo.Orders.OrderId.");
                 Assert.Null(List(host));
-                Type(host, " .");
-                Key(host, Keys.Control | Keys.Space);
+                host.Type(" .");
+                host.Press(Keys.Control | Keys.Space);
                 Assert.Null(List(host));
             }
         }
@@ -220,16 +197,16 @@ namespace seldeNia.Tests
         {
             using (var host = Host("SELECT * FROM ", Database(), 14))
             {
-                Type(host, "dbo.cu");
+                host.Type("dbo.cu");
                 Assert.Equal(new[] { "Customers" }, Items(host));
-                Type(host, "x");
+                host.Type("x");
                 Assert.Null(List(host));
-                Type(host, ".");
+                host.Type(".");
                 host.Caret(3);
                 Assert.Null(List(host));
                 host.Caret(host.Editor.usrText.Length);
-                Key(host, Keys.Control | Keys.Space);
-                Key(host, Keys.Escape);
+                host.Press(Keys.Control | Keys.Space);
+                host.Press(Keys.Escape);
                 Assert.Null(List(host));
                 Assert.Equal("SELECT * FROM dbo.cux.", host.Editor.usrText);
             }

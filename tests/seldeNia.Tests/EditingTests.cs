@@ -12,62 +12,7 @@ namespace seldeNia.Tests
 {
     public class EditingTests
     {
-        private static readonly Assembly Forms = typeof(Control).Assembly;
-
-        /// <summary>
-        /// Presses a key in the focused view as Mono's message loop hands it on: the modifier state
-        /// is set in Mono's X11 keyboard, WM_KEYDOWN goes to PreProcessControlMessage and, when no
-        /// command takes it, to the TextBox's WndProc; then WM_KEYUP.
-        /// </summary>
-        private static void Press(EditorHost host, Keys keyData)
-        {
-            TextBox view = host.SyntaxEditor.Controls.OfType<TextBox>().Single();
-            view.Focus();
-            object keyboard = Forms.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            byte[] state = (byte[])Forms.GetType("System.Windows.Forms.X11Keyboard").GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
-            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-            state[16] = (byte)((keyData & Keys.Shift) != 0 ? 0x80 : 0);
-            state[17] = (byte)((keyData & Keys.Control) != 0 ? 0x80 : 0);
-            try
-            {
-                foreach (int msg in new[] { 0x100, 0x101 })
-                {
-                    Message m = Message.Create(view.Handle, msg, (IntPtr)(int)(keyData & Keys.KeyCode), IntPtr.Zero);
-                    if (view.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
-                        wndProc.Invoke(view, new object[] { m });
-                }
-            }
-            finally
-            {
-                state[16] = state[17] = 0;
-            }
-            Application.DoEvents();
-        }
-
-        private static void Select(EditorHost host, int anchor, int caret) => host.SyntaxEditor.ActiveView.Selection.TextRange = new ActiproSoftware.Text.TextRange(anchor, caret);
-
         private static string Selected(EditorHost host) => host.SyntaxEditor.ActiveView.SelectedText;
-
-        private static void Click(EditorHost host, string item) => host.Field<ToolStripItem>(item).PerformClick();
-
-        /// <summary>Runs the action while a timer hands the date dialog it opens to onDialog.</summary>
-        private static void WithDialog(Action action, Action<Form> onDialog)
-        {
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.OfType<frmDateTimeDialog>().FirstOrDefault();
-                    if (dialog != null)
-                    {
-                        timer.Stop();
-                        onDialog(dialog);
-                    }
-                };
-                timer.Start();
-                action();
-            }
-        }
 
         private static T Find<T>(Form dialog, string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
 
@@ -76,14 +21,14 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost("select a\n  from t\nwhere x;\n"))
             {
-                Select(host, 2, 12);
-                Press(host, Keys.Control | Keys.K);
-                Press(host, Keys.Control | Keys.C);
+                host.Select(2, 12);
+                host.Press(Keys.Control | Keys.K);
+                host.Press(Keys.Control | Keys.C);
 
                 Assert.Equal("--select a\n--  from t\nwhere x;\n", host.Editor.usrText);
                 Assert.Equal("--select a\n--  from t", Selected(host));
 
-                Click(host, "tsbUncomment");
+                host.Click("tsbUncomment");
                 Assert.Equal("select a\n  from t\nwhere x;\n", host.Editor.usrText);
             }
         }
@@ -93,11 +38,11 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost("Select a from t;"))
             {
-                Select(host, 0, 8);
-                Press(host, Keys.Control | Keys.Shift | Keys.U);
+                host.Select(0, 8);
+                host.Press(Keys.Control | Keys.Shift | Keys.U);
                 Assert.Equal("SELECT A from t;", host.Editor.usrText);
 
-                Press(host, Keys.Control | Keys.U);
+                host.Press(Keys.Control | Keys.U);
                 Assert.Equal("select a from t;", host.Editor.usrText);
                 Assert.Equal("select a", Selected(host));
             }
@@ -111,8 +56,8 @@ namespace seldeNia.Tests
                 int comments = 0;
                 host.SyntaxEditor.CommentAction += action => comments++;
                 host.Editor.usrSelectAll();
-                Press(host, Keys.Control | Keys.K);
-                Press(host, Keys.Control | Keys.U);
+                host.Press(Keys.Control | Keys.K);
+                host.Press(Keys.Control | Keys.U);
 
                 Assert.Equal(1, comments);
                 Assert.Equal("SELECT a;", host.Editor.usrText);
@@ -125,12 +70,12 @@ namespace seldeNia.Tests
             using (var host = new EditorHost("a b"))
             {
                 var button = host.Field<ToolStripButton>("tsbShowWhiteSpace");
-                Press(host, Keys.Control | Keys.R);
-                Press(host, Keys.Control | Keys.W);
+                host.Press(Keys.Control | Keys.R);
+                host.Press(Keys.Control | Keys.W);
                 Assert.True(host.Editor.usrIsWhitespaceVisible);
                 Assert.True(button.Checked);
 
-                Click(host, "tsmiEditorViewWhitespace");
+                host.Click("tsmiEditorViewWhitespace");
                 Assert.False(host.Editor.usrIsWhitespaceVisible);
                 Assert.False(button.Checked);
             }
@@ -142,7 +87,7 @@ namespace seldeNia.Tests
             using (var host = new EditorHost("select a  \n\t\nfrom t; \t"))
             {
                 host.Caret(5);
-                Click(host, "tsbTrimAllTrailingWhiteSpace");
+                host.Click("tsbTrimAllTrailingWhiteSpace");
 
                 Assert.Equal("select a\n\nfrom t;", host.Editor.usrText);
                 Assert.Equal(5, host.CaretOffset);
@@ -155,12 +100,12 @@ namespace seldeNia.Tests
             using (var host = new EditorHost("select\n      a, \"x  y\"\n   from t;"))
             {
                 host.Editor.usrTabSize = 4;
-                Select(host, 7, 20);
-                Press(host, Keys.Control | Keys.R);
-                Press(host, Keys.Control | Keys.T);
+                host.Select(7, 20);
+                host.Press(Keys.Control | Keys.R);
+                host.Press(Keys.Control | Keys.T);
                 Assert.Equal("select\n\t  a, \"x  y\"\n   from t;", host.Editor.usrText);
 
-                Click(host, "tsmiEditorUntabifySelectedLines");
+                host.Click("tsmiEditorUntabifySelectedLines");
                 Assert.Equal("select\n      a, \"x  y\"\n   from t;", host.Editor.usrText);
             }
         }
@@ -174,13 +119,13 @@ namespace seldeNia.Tests
                 host.Editor.usrCommentSelectedLines();
                 host.Editor.usrTextMakeUpperCase();
 
-                Press(host, Keys.Control | Keys.Z);
+                host.Press(Keys.Control | Keys.Z);
                 Assert.Equal("--select a\n--from t;", host.Editor.usrText);
-                Click(host, "tsbUndo");
+                host.Click("tsbUndo");
                 Assert.Equal("select a\nfrom t;", host.Editor.usrText);
-                Press(host, Keys.Control | Keys.Y);
+                host.Press(Keys.Control | Keys.Y);
                 Assert.Equal("--select a\n--from t;", host.Editor.usrText);
-                Click(host, "tsbRedo");
+                host.Click("tsbRedo");
                 Assert.Equal("--SELECT A\n--FROM T;", host.Editor.usrText);
             }
         }
@@ -193,13 +138,13 @@ namespace seldeNia.Tests
                 int runs = 0;
                 host.Editor.QueryRun += () => runs++;
 
-                Press(host, Keys.F5);
+                host.Press(Keys.F5);
                 Assert.Equal(1, runs);
-                Press(host, Keys.Control | Keys.Enter);
+                host.Press(Keys.Control | Keys.Enter);
                 Assert.Equal(2, runs);
-                Click(host, "tsbQueryRun");
+                host.Click("tsbQueryRun");
                 Assert.Equal(3, runs);
-                Click(host, "tsmiEditorQueryRun");
+                host.Click("tsmiEditorQueryRun");
                 Assert.Equal(4, runs);
                 Assert.Equal("select 1;", host.Editor.usrText);
             }
@@ -210,17 +155,17 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost("select a, b from t;"))
             {
-                Select(host, 7, 10);
-                Press(host, Keys.Control | Keys.X);
+                host.Select(7, 10);
+                host.Press(Keys.Control | Keys.X);
                 Assert.Equal("select b from t;", host.Editor.usrText);
 
                 host.Caret(9);
-                Press(host, Keys.Control | Keys.V);
+                host.Press(Keys.Control | Keys.V);
                 Assert.Equal("select b a, from t;", host.Editor.usrText);
                 Assert.Equal(12, host.CaretOffset);
 
-                Press(host, Keys.Control | Keys.A);
-                Press(host, Keys.Control | Keys.C);
+                host.Press(Keys.Control | Keys.A);
+                host.Press(Keys.Control | Keys.C);
                 host.Editor.usrText = string.Empty;
                 host.Editor.usrPasteFromClipboard();
                 Assert.Equal("select b a, from t;", host.Editor.usrText);
@@ -238,14 +183,15 @@ namespace seldeNia.Tests
                 DateTime shown = DateTime.MinValue;
                 bool shownIncludeTime = false;
 
-                WithDialog(() => Click(host, "tsmiEditorInsertDate"), dialog =>
+                using (EditorHost.Answer<frmDateTimeDialog>(dialog =>
                 {
                     shown = Find<DateTimePicker>(dialog, "dtpValue").Value;
                     var includeTime = Find<CheckBox>(dialog, "chkIncludeTime");
                     shownIncludeTime = includeTime.Checked;
                     includeTime.Checked = false;
                     Find<Button>(dialog, "btnOK").PerformClick();
-                });
+                }))
+                    host.Click("tsmiEditorInsertDate");
 
                 Assert.Equal(new DateTime(2021, 3, 4, 5, 6, 7), shown);
                 Assert.True(shownIncludeTime);
@@ -263,11 +209,12 @@ namespace seldeNia.Tests
                 clsAppSettings.DateTimePicker_LastValue = new DateTime(2020, 1, 2);
                 clsAppSettings.DateTimePicker_IsIncludeTime = false;
 
-                WithDialog(() => Click(host, "tsmiEditorInsertDate"), dialog =>
+                using (EditorHost.Answer<frmDateTimeDialog>(dialog =>
                 {
                     Find<CheckBox>(dialog, "chkIncludeTime").Checked = true;
                     Find<Button>(dialog, "btnCancel").PerformClick();
-                });
+                }))
+                    host.Click("tsmiEditorInsertDate");
 
                 Assert.Equal("select 1;", host.Editor.usrText);
                 Assert.False(clsAppSettings.DateTimePicker_IsIncludeTime);
@@ -286,7 +233,7 @@ namespace seldeNia.Tests
                 foreach (ToolStripMenuItem item in Leaves(host.Field<ToolStripMenuItem>("tsmiEditorScripting")))
                 {
                     host.Editor.usrText = "before SEL after";
-                    Select(host, 7, 10);
+                    host.Select(7, 10);
                     item.PerformClick();
                     string text = host.Editor.usrText;
                     Assert.StartsWith("before ", text);
@@ -309,7 +256,7 @@ namespace seldeNia.Tests
             {
                 host.Editor.usrTabSize = 4;
                 host.Editor.usrIsAutoConvertTabsToSpaces = true;
-                Select(host, 0, 6);
+                host.Select(0, 6);
                 host.Editor.usrTextIndentSelectedLines();
                 Assert.Equal("    a\n\n      b\nc", host.Editor.usrText);
 
@@ -324,7 +271,7 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost("a\n  \nb\nc"))
             {
-                Select(host, 7, 0);
+                host.Select(7, 0);
                 host.Editor.usrCommentSelectedLines();
                 Assert.Equal("--a\n  \n--b\nc", host.Editor.usrText);
                 Assert.Equal(0, host.CaretOffset);
@@ -341,10 +288,10 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost("select a\n  from t\nwhere x;\n"))
             {
-                Select(host, 0, 22);
-                Select(host, 0, 18);
-                Press(host, Keys.Control | Keys.K);
-                Press(host, Keys.Control | Keys.C);
+                host.Select(0, 22);
+                host.Select(0, 18);
+                host.Press(Keys.Control | Keys.K);
+                host.Press(Keys.Control | Keys.C);
 
                 Assert.Equal("--select a\n--  from t\nwhere x;\n", host.Editor.usrText);
             }
@@ -367,11 +314,11 @@ namespace seldeNia.Tests
             using (var host = new EditorHost("select a;"))
             {
                 host.SyntaxEditor.Document.IsReadOnly = true;
-                Select(host, 0, 6);
+                host.Select(0, 6);
                 host.Editor.usrCommentSelectedLines();
                 host.Editor.usrTextMakeUpperCase();
                 host.Editor.usrSelectedText = "x";
-                Press(host, Keys.Control | Keys.X);
+                host.Press(Keys.Control | Keys.X);
 
                 Assert.Equal("select a;", host.Editor.usrText);
                 Assert.Equal("select", Selected(host));

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,30 +19,6 @@ namespace seldeNia.Tests
                 File.SetAttributes(path, FileAttributes.Normal);
                 File.Delete(path);
             }
-        }
-
-        private static TextBox View(EditorHost host) => host.SyntaxEditor.Controls.OfType<TextBox>().First();
-
-        /// <summary>Hands a window message to the control, as the message loop would.</summary>
-        private static void Send(Control control, int msg, int wParam, int lParam = 0)
-        {
-            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { Message.Create(control.Handle, msg, (IntPtr)wParam, (IntPtr)lParam) });
-            Application.DoEvents();
-        }
-
-        private static void Type(TextBox view, string text)
-        {
-            foreach (char c in text)
-                Send(view, 0x102, c);
-        }
-
-        /// <summary>Key down, the character it types if any, key up.</summary>
-        private static void Press(TextBox view, Keys key, char typed = '\0')
-        {
-            Send(view, 0x100, (int)key);
-            if (typed != '\0')
-                Send(view, 0x102, typed);
-            Send(view, 0x101, (int)key);
         }
 
         private static string Status(EditorHost host) => host.Field<ToolStripStatusLabel>("tsslPosition").Text + " " + host.Field<ToolStripStatusLabel>("tsslSelectionLength").Text;
@@ -78,23 +53,13 @@ namespace seldeNia.Tests
             {
                 host.Editor.usrLoadFile(_path);
                 Assert.True(host.Editor.usrIsReadOnly);
-                Assert.True(View(host).ReadOnly);
+                Assert.True(host.View.ReadOnly);
 
                 host.Editor.usrIsReadOnly = false;
                 host.Editor.usrText = "DROP TABLE t";
                 string message = null;
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != host.Form).ToList())
-                    {
-                        message = form.Text;
-                        form.Close();
-                    }
-                };
-                timer.Start();
-                host.Editor.usrSaveFile(_path);
-                timer.Dispose();
+                using (EditorHost.Answer<Form>(form => { message = form.Text; form.DialogResult = DialogResult.OK; }))
+                    host.Editor.usrSaveFile(_path);
 
                 Assert.Equal("File Is Read-Only", message);
                 Assert.Equal("SELECT 1", File.ReadAllText(_path));
@@ -110,7 +75,7 @@ namespace seldeNia.Tests
                 host.Editor.usrSaveFile(_newPath);
 
                 Assert.False(host.Editor.usrIsReadOnly);
-                Assert.False(View(host).ReadOnly);
+                Assert.False(host.View.ReadOnly);
                 Assert.Equal(File.GetLastWriteTimeUtc(_newPath), host.Editor.usrFileLastWriteTimeUtcAtLoad);
             }
         }
@@ -122,7 +87,7 @@ namespace seldeNia.Tests
             {
                 int saves = 0;
                 host.Editor.FileSave += () => saves++;
-                host.Field<ToolStripButton>("tsbFileSave").PerformClick();
+                host.Click("tsbFileSave");
                 Assert.Equal(1, saves);
             }
         }
@@ -138,8 +103,8 @@ namespace seldeNia.Tests
                 host.Editor.DocumentModifiedChanged += () => modifiedChanges++;
                 host.Caret(6);
 
-                Type(View(host), " 1");
-                Press(View(host), Keys.Back, '\b');
+                host.Type(" 1");
+                host.Press(Keys.Back);
 
                 Assert.Equal("SELECT ", host.Editor.usrText);
                 Assert.Equal(3, textChanges);
@@ -154,19 +119,18 @@ namespace seldeNia.Tests
             using (var host = new EditorHost("SELECT a\nFROM\tt;\nWHERE x = 1"))
             {
                 Assert.Equal("Ln 3, Col 12 ( Sel 0 )", Status(host));
-                host.SyntaxEditor.ActiveView.Selection.SelectRange(new ActiproSoftware.Text.TextRange(9, 15));
+                host.Select(9, 15);
                 Assert.Equal("Ln 2, Col 10 ( Sel 6 )", Status(host));
 
-                TextBox view = View(host);
-                Press(view, Keys.Right);
+                host.Press(Keys.Right);
                 Assert.Equal("Ln 2, Col 10 ( Sel 0 )", Status(host));
-                Press(view, Keys.Right);
+                host.Press(Keys.Right);
                 Assert.Equal("Ln 2, Col 11 ( Sel 0 )", Status(host));
 
-                var point = view.GetPositionFromCharIndex(view.Text.IndexOf("FROM") + 2);
+                var point = host.View.GetPositionFromCharIndex(host.View.Text.IndexOf("FROM") + 2);
                 int lParam = (point.Y + 3) << 16 | (point.X + 1);
-                Send(view, 0x201, 1, lParam);
-                Send(view, 0x202, 0, lParam);
+                host.Send(0x201, 1, lParam);
+                host.Send(0x202, 0, lParam);
                 Assert.Equal("Ln 2, Col 3 ( Sel 0 )", Status(host));
             }
         }
@@ -222,7 +186,7 @@ namespace seldeNia.Tests
                     Assert.Equal(value, editor.usrAreIndentationLinesVisible && syntaxEditor.AreIndentationGuidesVisible);
                     Assert.Equal(value, editor.usrAreLineModificationMarksVisible && syntaxEditor.AreLineModificationMarksVisible);
                     Assert.Equal(value, editor.usrIsAutoConvertTabsToSpaces && syntaxEditor.Document.AutoConvertTabsToSpaces);
-                    Assert.Equal(value, editor.usrIsReadOnly && syntaxEditor.Document.IsReadOnly && View(host).ReadOnly);
+                    Assert.Equal(value, editor.usrIsReadOnly && syntaxEditor.Document.IsReadOnly && host.View.ReadOnly);
                     Assert.Equal(value ? 8 : 2, editor.usrTabSize);
                     Assert.Equal(value ? 8 : 2, syntaxEditor.Document.TabSize);
                 }
@@ -237,11 +201,11 @@ namespace seldeNia.Tests
                 host.Editor.usrIsReadOnly = true;
                 host.Caret(8);
 
-                Type(View(host), "0");
-                Press(View(host), Keys.Back, '\b');
+                host.Type("0");
+                host.Press(Keys.Back);
 
                 Assert.Equal("SELECT 1", host.Editor.usrText);
-                Assert.Equal("SELECT 1", View(host).Text);
+                Assert.Equal("SELECT 1", host.View.Text);
             }
         }
 
@@ -253,16 +217,16 @@ namespace seldeNia.Tests
                 host.Editor.usrTabSize = 4;
                 host.Editor.usrIsAutoConvertTabsToSpaces = true;
                 host.Caret(2);
-                Press(View(host), Keys.Tab, '\t');
+                host.Press(Keys.Tab);
                 Assert.Equal("ab  ", host.Editor.usrText);
-                Press(View(host), Keys.Tab, '\t');
+                host.Press(Keys.Tab);
                 Assert.Equal("ab      ", host.Editor.usrText);
                 Assert.Equal("Ln 1, Col 9 ( Sel 0 )", Status(host));
 
                 host.Editor.usrIsAutoConvertTabsToSpaces = false;
-                Press(View(host), Keys.Tab, '\t');
+                host.Press(Keys.Tab);
                 Assert.Equal("ab      \t", host.Editor.usrText);
-                Assert.Equal("ab      \t", View(host).Text);
+                Assert.Equal("ab      \t", host.View.Text);
             }
         }
     }

@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ActiproSoftware.UI.WinForms.Controls.SyntaxEditor.Outlining;
 using DaldaTra.SQLEditor;
@@ -18,8 +16,6 @@ namespace seldeNia.Tests
             "-- load step --\nINSERT INTO t4 VALUES (1);\n\nDELETE FROM t5\n";
 
         private static IOutliningNode Root(EditorHost host) => host.SyntaxEditor.Document.OutliningManager.RootNode;
-
-        private static void Click(EditorHost host, string item) => host.Field<ToolStripItem>(item).PerformClick();
 
         [Fact]
         public void StatementsAndRegionsFoldByContainment()
@@ -45,14 +41,14 @@ namespace seldeNia.Tests
             using (var host = new EditorHost(Script))
             {
                 host.Caret(20);
-                Click(host, "tsmiEditorOutliningToggle");
+                host.Click("tsmiEditorOutliningToggle");
                 Assert.True(Root(host)[0][0].IsCollapsed);
-                Click(host, "tsmiOutliningCurrentToggle");
+                host.Click("tsmiOutliningCurrentToggle");
                 Assert.False(Root(host)[0][0].IsCollapsed);
 
                 // In an inner range the command collapses the inner range and its siblings.
                 host.Caret(100);
-                Click(host, "tsmiEditorOutliningCollapseChildNodes");
+                host.Click("tsmiEditorOutliningCollapseChildNodes");
                 Assert.True(Root(host)[1][0].IsCollapsed);
                 Assert.False(Root(host)[1].IsCollapsed);
             }
@@ -63,10 +59,10 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost(Script))
             {
-                Click(host, "tsmiOutliningDocumentCollapseAll");
+                host.Click("tsmiOutliningDocumentCollapseAll");
                 Assert.True(Root(host)[0].IsCollapsed && Root(host)[0][1].IsCollapsed && Root(host)[1][0].IsCollapsed);
 
-                Click(host, "tsmiEditorOutliningExpandAll");
+                host.Click("tsmiEditorOutliningExpandAll");
                 Assert.False(Root(host)[0].IsCollapsed || Root(host)[0][1].IsCollapsed || Root(host)[1][0].IsCollapsed);
             }
         }
@@ -77,15 +73,15 @@ namespace seldeNia.Tests
             using (var host = new EditorHost(Script))
             {
                 host.Caret(40);
-                Click(host, "tsmiGotoTopOfCurrentStatement");
+                host.Click("tsmiGotoTopOfCurrentStatement");
                 Assert.Equal(35, host.CaretOffset);
-                Click(host, "tsmiEditorGotoBottomOfCurrentStatement");
+                host.Click("tsmiEditorGotoBottomOfCurrentStatement");
                 Assert.Equal(52, host.CaretOffset);
-                Click(host, "tsmiGotoPreviousStatement");
+                host.Click("tsmiGotoPreviousStatement");
                 Assert.Equal(17, host.CaretOffset);
-                Click(host, "tsmiEditorGotoNextStatement");
+                host.Click("tsmiEditorGotoNextStatement");
                 Assert.Equal(35, host.CaretOffset);
-                Click(host, "tsmiEditorGotoNextStatement");
+                host.Click("tsmiEditorGotoNextStatement");
                 Assert.Equal(68, host.CaretOffset);
             }
         }
@@ -98,10 +94,10 @@ namespace seldeNia.Tests
                 host.Caret(20);
                 Assert.Equal("    SELECT 2\n    FROM t;", host.Editor.usrCurrentStatement);
 
-                Click(host, "tsmiEditorSelectCurrentStatement");
+                host.Click("tsmiEditorSelectCurrentStatement");
                 Assert.Equal("    SELECT 2\n    FROM t;", host.SyntaxEditor.ActiveView.SelectedText);
 
-                host.SyntaxEditor.ActiveView.Selection.SelectRange(new ActiproSoftware.Text.TextRange(0, 6));
+                host.Select(0, 6);
                 Assert.Equal("SELECT", host.Editor.usrCurrentStatement);
             }
         }
@@ -112,29 +108,22 @@ namespace seldeNia.Tests
             using (var host = new EditorHost(Script))
             {
                 host.Caret(0);
-                AnswerGotoLine(6, DialogResult.Cancel);
-                Click(host, "gotoLineToolStripMenuItem");
+                GotoLine(host, 6, DialogResult.Cancel);
                 Assert.Equal(0, host.CaretOffset);
 
-                AnswerGotoLine(6, DialogResult.OK);
-                Click(host, "gotoLineToolStripMenuItem");
+                GotoLine(host, 6, DialogResult.OK);
                 Assert.Equal(68, host.CaretOffset);
             }
         }
 
-        private static void AnswerGotoLine(int line, DialogResult result)
+        private static void GotoLine(EditorHost host, int line, DialogResult result)
         {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            using (EditorHost.Answer<frmGotoLineDialog>(dialog =>
             {
-                var dialog = Application.OpenForms.OfType<frmGotoLineDialog>().FirstOrDefault();
-                if (dialog == null)
-                    return;
-                timer.Stop();
                 dialog.Controls.OfType<NumericUpDown>().Single().Value = line;
                 dialog.DialogResult = result;
-            };
-            timer.Start();
+            }))
+                host.Click("gotoLineToolStripMenuItem");
         }
 
         [Fact]
@@ -142,8 +131,7 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost(Script))
             {
-                TextBox view = host.SyntaxEditor.Controls.OfType<TextBox>().Single();
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.F8) });
+                host.Press(Keys.F8);
                 var map = host.Field<TreeView>("tvwDocumentMap");
 
                 Assert.True(host.Field<TabControl>("tabSidebar").Visible);

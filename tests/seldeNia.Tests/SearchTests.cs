@@ -1,7 +1,4 @@
-using System.Reflection;
 using System.Windows.Forms;
-using ActiproSoftware.Text;
-using ActiproSoftware.UI.WinForms.Controls.SyntaxEditor;
 using ActiproSoftware.UI.WinForms.Controls.SyntaxEditor.Primitives;
 using Xunit;
 
@@ -15,14 +12,7 @@ namespace seldeNia.Tests
 
         private static void Click(SearchOverlayPane pane, int index) => ((Button)pane.Controls[index]).PerformClick();
 
-        private static void Select(EditorHost host, int start, int length) => host.SyntaxEditor.ActiveView.Selection.SelectRange(new TextRange(start, start + length));
-
         private static (int, int) Selection(EditorHost host) => (host.SyntaxEditor.ActiveView.Selection.StartOffset, host.SyntaxEditor.ActiveView.Selection.EndOffset);
-
-        /// <summary>A key as WinForms routes it: the focused control first, then its parents.</summary>
-        private static bool Press(Control focused, Keys keys) => (bool)typeof(Control)
-            .GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(focused, new object[] { new Message(), keys });
 
         /// <summary>Opens the pane and types the find text into its box.</summary>
         private static SearchOverlayPane Search(EditorHost host, string findText, bool replace = false)
@@ -41,8 +31,8 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost(Sql))
             {
-                Select(host, Sql.IndexOf("orders"), 6);
-                host.Field<ToolStripButton>("tsbFind").PerformClick();
+                host.Select(Sql.IndexOf("orders"), Sql.IndexOf("orders") + 6);
+                host.Click("tsbFind");
                 SearchOverlayPane pane = Pane(host);
 
                 Assert.Equal("orders", pane.Controls[0].Text);
@@ -63,16 +53,16 @@ namespace seldeNia.Tests
             {
                 bool closed = false;
                 host.SyntaxEditor.OverlayPaneClosed += (sender, e) => closed = true;
-                Select(host, Sql.IndexOf("id"), 2);
-                Assert.True(Press(((EditorView)host.SyntaxEditor.ActiveView).TextBox, Keys.Control | Keys.F));
+                host.Select(Sql.IndexOf("id"), Sql.IndexOf("id") + 2);
+                Assert.True(host.Press(Keys.Control | Keys.F));
                 SearchOverlayPane pane = Pane(host);
 
                 Assert.Equal("id", pane.Controls[0].Text);
-                Press(pane.Controls[0], Keys.Enter);
+                host.Press(Keys.Enter, pane.Controls[0]);
                 Assert.Equal((Sql.LastIndexOf("id"), Sql.LastIndexOf("id") + 2), Selection(host));
-                Press(pane.Controls[0], Keys.Control | Keys.A);
+                host.Press(Keys.Control | Keys.A, pane.Controls[0]);
                 Assert.Equal("id", host.SyntaxEditor.ActiveView.SelectedText);
-                Press(pane.Controls[0], Keys.Escape);
+                host.Press(Keys.Escape, pane.Controls[0]);
                 Assert.Null(Pane(host));
                 Assert.True(closed);
             }
@@ -123,7 +113,7 @@ namespace seldeNia.Tests
         {
             using (var host = new EditorHost(Sql))
             {
-                Select(host, 3, 2);
+                host.Select(3, 5);
                 SearchOverlayPane pane = Search(host, "customers", replace: true);
                 pane.Controls[1].Text = "x";
 

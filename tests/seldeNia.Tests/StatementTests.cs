@@ -35,7 +35,7 @@ namespace seldeNia.Tests
                 Assert.Equal("load step", current.Name);
                 Assert.Equal("SELECT 2\nFROM t;", current.SQL);
 
-                host.SyntaxEditor.ActiveView.Selection.SelectRange(new ActiproSoftware.Text.TextRange(0, 9));
+                host.Select(0, 9);
                 Assert.Equal("SELECT 1;", host.Editor.usrGetCurrentSQLStatementSet().SQLStatements.Single().SQL);
             }
         }
@@ -103,20 +103,20 @@ namespace seldeNia.Tests
             using (var host = new EditorHost("SELECT a\tFROM (SELECT b FROM t) x;\n"))
             {
                 var grid = host.Editor.Controls.Find("tpgDebug", true).Single().Controls.OfType<sbDataGridView>().Single();
-                host.Field<ToolStripItem>("tsbDebugParseAllTokens").PerformClick();
+                host.Click("tsbDebugParseAllTokens");
                 var document = (DataTable)grid.DataSource;
                 Assert.Equal(new object[] { 4, 8, 9, "Whitespace", "»" }, document.Rows[3].ItemArray);
                 Assert.Equal("{LF}", document.Rows[document.Rows.Count - 1]["text"]);
 
                 host.Caret(23);
-                host.Field<ToolStripItem>("tsbDebugCurrentStatement").PerformClick();
+                host.Click("tsbDebugCurrentStatement");
                 var full = (DataTable)grid.DataSource;
                 Assert.Equal(new object[] { "b", 2, "active" }, new[] { full.Rows[5]["text"], full.Rows[5]["id"], full.Rows[5]["active"] });
 
-                host.Field<ToolStripItem>("tsbDebugCurrentStatement2").PerformClick();
+                host.Click("tsbDebugCurrentStatement2");
                 Assert.Equal(new object[] { "(", "SELECT", "b", "FROM", "t", ")" }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["text"]));
 
-                host.Field<ToolStripItem>("tsbDebugCurrentStatement3").PerformClick();
+                host.Click("tsbDebugCurrentStatement3");
                 Assert.Equal("b", ((SQLParserResult)host.Field<PropertyGrid>("propertyGridDebug").SelectedObject).ActiveToken.Text);
             }
         }
