@@ -26,6 +26,21 @@ namespace seldeNia.Tests
         }
 
         [Fact]
+        public void RightClickInTheViewOpensTheControlsMenu()
+        {
+            using (var host = new EditorHost("SELECT 1;"))
+            {
+                // Mono's own TextBox menu would open modally, so it must be gone first.
+                Assert.Null(host.View.ContextMenu);
+                host.Send(0x204, 2, 0x00100010);
+                host.Send(0x205, 0, 0x00100010);
+                var menu = host.Field<ContextMenuStrip>("cmsEditor");
+                Assert.True(menu.Visible);
+                menu.Close();
+            }
+        }
+
+        [Fact]
         public void CurrentStatementSetIsTheSelectionOrTheNamedStatementAtTheCaret()
         {
             using (var host = new EditorHost("SELECT 1;\n-- load step --\nSELECT 2\nFROM t;\n"))
