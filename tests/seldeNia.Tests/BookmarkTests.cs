@@ -49,6 +49,10 @@ namespace seldeNia.Tests
                 host.Caret(15);
                 host.Click("tsmiBookmarkToggle");
                 Assert.Equal(0, Bookmarks(host));
+
+                host.Press(Keys.Control | Keys.K);
+                host.Press(Keys.Control | Keys.K);
+                Assert.Equal(1, Bookmarks(host));
             }
         }
 

@@ -45,6 +45,9 @@ namespace seldeNia.Tests
                 Assert.True(Root(host)[0][0].IsCollapsed);
                 host.Click("tsmiOutliningCurrentToggle");
                 Assert.False(Root(host)[0][0].IsCollapsed);
+                host.Press(Keys.Control | Keys.M);
+                host.Press(Keys.Control | Keys.M);
+                Assert.True(Root(host)[0][0].IsCollapsed);
 
                 // In an inner range the command collapses the inner range and its siblings.
                 host.Caret(100);
@@ -83,6 +86,9 @@ namespace seldeNia.Tests
                 Assert.Equal(35, host.CaretOffset);
                 host.Click("tsmiEditorGotoNextStatement");
                 Assert.Equal(68, host.CaretOffset);
+                host.Press(Keys.Control | Keys.J);
+                host.Press(Keys.Control | Keys.B);
+                Assert.Equal(133, host.CaretOffset);
             }
         }
 
