@@ -257,6 +257,16 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             }
         }
 
+        /// <summary>The display width of a text, each tab reaching the next tab stop.</summary>
+        internal int DisplayWidth(string text)
+        {
+            int tabSize = Math.Max(1, TabSize);
+            int width = 0;
+            foreach (char c in text)
+                width = c == '\t' ? (width / tabSize + 1) * tabSize : width + 1;
+            return width;
+        }
+
         public bool LoadFile(string path)
         {
             _loading = true;
@@ -658,17 +668,14 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
                 return;
             e.SuppressKeyPress = true;
             TextPosition position = _view.CaretPosition;
-            int column = _view.CurrentSnapshot.Lines[position.Line].Text.Substring(0, position.Character).Aggregate(0, (c, ch) => ch == '\t' ? (c / _document.TabSize + 1) * _document.TabSize : c + 1);
+            int column = _document.DisplayWidth(_view.CurrentSnapshot.Lines[position.Line].Text.Substring(0, position.Character));
             _view.SelectedText = new string(' ', _document.TabSize - column % _document.TabSize);
         }
 
         internal void RaiseViewSelectionChanged()
         {
             TextPosition position = _view.CaretPosition;
-            string line = _view.CurrentSnapshot.Lines[position.Line].Text;
-            int column = 0;
-            for (int i = 0; i < position.Character && i < line.Length; i++)
-                column = line[i] == '\t' ? (column / _document.TabSize + 1) * _document.TabSize : column + 1;
+            int column = _document.DisplayWidth(_view.CurrentSnapshot.Lines[position.Line].Text.Substring(0, position.Character));
             ViewSelectionChanged?.Invoke(this, new EditorViewSelectionEventArgs(_view, position, column + 1));
         }
 

@@ -77,13 +77,7 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
         }
 
         /// <summary>The display width of a line's leading white space.</summary>
-        private int Width(string line)
-        {
-            int width = 0;
-            foreach (char c in line.TakeWhile(c => c == ' ' || c == '\t'))
-                width = c == '\t' ? (width / TabSize + 1) * TabSize : width + 1;
-            return width;
-        }
+        private int Width(string line) => _view.Document.DisplayWidth(line.Substring(0, line.Length - line.TrimStart(' ', '\t').Length));
 
         /// <summary>The line with its leading white space rebuilt to the given width.</summary>
         private string Lead(string line, int width, bool tabs)
