@@ -158,9 +158,8 @@ namespace DaldaTra.SQLEditor
                         {
                             statement.Name = statement.Tokens[1].Text.Trim();
                         }
-                        // Leading tokens before the first statement start are removed. This loop
-                        // never examines the last token.
-                        for (int I = 0; I < (statement.TokenCount - 1); I++)
+                        // Leading tokens before the first statement start are removed.
+                        for (int I = 0; I < statement.TokenCount; I++)
                         {
                             if (statement.Tokens[I].IsStatementStart == true)
                             {

@@ -23,6 +23,13 @@ namespace seldeNia.Tests
                 Assert.Equal("update t set a = 1;", set.SQLStatements[1].SQL);
                 Assert.True(set.Validate());
             }
+            // A start keyword that is the last token still loses the name line before it.
+            using (var host = new EditorHost("-- step one --\nSELECT"))
+            {
+                var statement = host.Editor.usrGetSQLStatementSet().SQLStatements.Single();
+                Assert.Equal("step one", statement.Name);
+                Assert.Equal("SELECT", statement.SQL);
+            }
         }
 
         [Fact]
