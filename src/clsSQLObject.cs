@@ -40,12 +40,9 @@ CLOSE curTables;
 DEALLOCATE curTables;
 ");
 
-        public static string ExampleExportToSQLiteDatabase { get; } = CrLf(@"-- SQLite: copy a table of the current database into another SQLite database file (created if missing).
--- Parameters: :file_path = the target file, e.g. 'C:\data\export.db'. Table names cannot be parameters: edit my_table below.
-ATTACH DATABASE :file_path AS export_db;
-DROP TABLE IF EXISTS export_db.my_table;
-CREATE TABLE export_db.my_table AS SELECT * FROM main.my_table;
-DETACH DATABASE export_db;
+        public static string ExampleExportToSQLiteDatabase { get; } = CrLf(@"-- SQLite: export the whole current database into a new SQLite database file (the file must not exist yet).
+-- Parameters: :file_path = the target file, e.g. 'C:\data\export.db'.
+VACUUM INTO :file_path;
 ");
 
         public static string ExampleImportDelimitedTextIntoSQLite { get; } = CrLf(@"-- SQLite: import a delimited text file through a staging table of lines, splitting each line on the delimiter.
