@@ -644,6 +644,13 @@ namespace ActiproSoftware.UI.WinForms.Controls.SyntaxEditor
             _textBox.SetBounds(0, top, ClientSize.Width, Math.Max(0, ClientSize.Height - top));
         }
 
+        /// <summary>The focus goes on to the view, which takes the keys.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            _textBox.Focus();
+        }
+
         private void Document_TextChanged(object sender, TextSnapshotChangedEventArgs e)
         {
             _view.OnDocumentChanged(e);

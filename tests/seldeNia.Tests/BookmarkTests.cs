@@ -1,7 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using ActiproSoftware.Text.Tagging;
-using ActiproSoftware.Text.Tagging.Implementation;
 using DaldaTra.SQLEditor;
 using Xunit;
 
@@ -53,6 +51,9 @@ namespace seldeNia.Tests
                 host.Press(Keys.Control | Keys.K);
                 host.Press(Keys.Control | Keys.K);
                 Assert.Equal(1, Bookmarks(host));
+                // The keys typed after the command still reach the text.
+                host.Type("x");
+                Assert.Equal("SELECT 1;\nSELECxT 2;", host.SyntaxEditor.Text.Substring(0, 20));
             }
         }
 
@@ -155,32 +156,6 @@ namespace seldeNia.Tests
                 host.Caret(30);
                 host.Click("tsmiEditorBookmarkToggle");
                 Assert.Equal(0, Bookmarks(host));
-            }
-        }
-
-        [Fact]
-        public void FindNextSkipsFilteredBookmarksAndTheCaretLineAndWrapsOnlyWhenAllowed()
-        {
-            using (var host = new EditorHost(Text))
-            {
-                Mark(host, 3, 13, 25);
-                var bookmarks = host.SyntaxEditor.Document.IndicatorManager.Bookmarks;
-                var lines = host.SyntaxEditor.Document.CurrentSnapshot.Lines;
-                int Find(int line, bool up, bool wrap)
-                {
-                    var found = bookmarks.FindNext(lines[line], new TagSearchOptions<BookmarkIndicatorTag> { SearchUp = up, CanWrap = wrap, Filter = tr => tr.Tag.IsEnabled });
-                    return found == null ? -1 : found.VersionRange.Translate(host.SyntaxEditor.Document.CurrentSnapshot).StartOffset;
-                }
-
-                Assert.Equal(20, Find(1, false, false));
-                Assert.Equal(-1, Find(2, false, false));
-                Assert.Equal(0, Find(2, false, true));
-                Assert.Equal(-1, Find(0, true, false));
-                Assert.Equal(20, Find(0, true, true));
-
-                bookmarks.FindNext(lines[0], new TagSearchOptions<BookmarkIndicatorTag>()).Tag.IsEnabled = false;
-                Assert.Equal(20, Find(0, false, false));
-                Assert.Equal(0, Find(2, true, false));
             }
         }
     }

@@ -57,11 +57,12 @@ namespace seldeNia.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Types the text into the view, one WM_CHAR a character.</summary>
+        /// <summary>Types the text into the focused control, one WM_CHAR a character, as the keyboard would.</summary>
         public void Type(string text)
         {
+            Control Focused(Control c) => c.Focused ? c : c.Controls.Cast<Control>().Select(Focused).FirstOrDefault(f => f != null);
             foreach (char c in text)
-                Send(0x102, c);
+                Send(0x102, c, 0, Focused(Form));
         }
 
         /// <summary>
