@@ -46,7 +46,7 @@ namespace DaldaTra.Database
             "WHERE", "WITH", "ATTACH", "BEGIN", "BULK", "CAST", "COMMIT", "COPY", "DECLARE", "ESCAPE",
             "EXEC", "EXECUTE", "FUNCTION", "IF", "MERGE", "OFFSET", "OPTION", "OVER", "PARTITION",
             "PROCEDURE", "PUT", "QUALIFY", "REVOKE", "ROLLBACK", "STAGE", "TRANSACTION", "TRUNCATE",
-            "USE", "WINDOW"
+            "USE", "VACUUM", "WINDOW"
         };
 
         public clsDatabase(DatabaseTypeEnum databaseType, bool isSchemas)
