@@ -326,17 +326,17 @@ namespace ActiproSoftware.Text
         public TextPosition OffsetToPosition(int offset)
         {
             offset = Math.Max(0, Math.Min(offset, Length));
-            int line = 0;
-            int lineStart = 0;
-            for (int i = 0; i < offset; i++)
+            // The last line that starts at or before the offset.
+            int low = 0, high = Lines.Count - 1;
+            while (low < high)
             {
-                if (Text[i] == '\n')
-                {
-                    line++;
-                    lineStart = i + 1;
-                }
+                int middle = (low + high + 1) / 2;
+                if (Lines[middle].StartOffset <= offset)
+                    low = middle;
+                else
+                    high = middle - 1;
             }
-            return new TextPosition(line, offset - lineStart);
+            return new TextPosition(low, offset - Lines[low].StartOffset);
         }
 
         public int PositionToOffset(TextPosition position)
