@@ -104,8 +104,8 @@ namespace DaldaTra.SQLEditor
             }
 
             CompletionSession session = new CompletionSession();
-            session.CanCommitWithoutPopup = false;
-            session.CanFilterUnmatchedItems = true;
+            session.CanCommitWithoutPopup = canCommitWithoutPopup;
+            session.CanFilterUnmatchedItems = FilterUnmatchedItems;
             session.CanHighlightMatchedText = true;
             session.MatchOptions = (CompletionMatchOptions.IsCaseInsensitive | CompletionMatchOptions.TargetsDisplayText);
 

@@ -142,8 +142,10 @@ namespace DaldaTra.SQLEditor
                         // Check for basic statement region end
                         else if (basicStatementRegionStarted && token.Key == "StatementEnd")
                         {
-                            // Statement is complete, create the outlining region
+                            // Statement is complete, create the outlining region. An inner region
+                            // still open ends with it, unfolded.
                             basicStatementRegionStarted = false;
+                            innerRegionStarted = false;
                             // The statement node runs through the end of the "StatementEnd" token,
                             // so the terminator folds along with the statement.
                             this.AddNode(new TextRange(basicStatementRegionStartOffset, token.StartOffset + token.Length), sqlStatementDefinition);
