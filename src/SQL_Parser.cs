@@ -101,14 +101,12 @@ namespace DaldaTra.SQLEditor
                     var token = tokens.ReadToken();
                     if (token is IToken)
                     {
-                        // The names "Text" and "SQLstatementStart" are local variables, not
-                        // members.
-                        string Text = request.Snapshot.GetSubstring(token.StartOffset, token.Length);
+                        string tokenText = request.Snapshot.GetSubstring(token.StartOffset, token.Length);
 
-                        int SQLstatementStart = token.StartOffset - skipLocation;
-                        int SQLstatementEnd = token.EndOffset - skipLocation;
+                        int tokenStart = token.StartOffset - skipLocation;
+                        int tokenEnd = token.EndOffset - skipLocation;
 
-                        if (Text == PARSE_TYPE_SQL_STATEMENTS)
+                        if (tokenText == PARSE_TYPE_SQL_STATEMENTS)
                         {
                             // The marker token was just read; this extra read also consumes the
                             // token right after it, which is the newline, so neither becomes part
@@ -128,7 +126,7 @@ namespace DaldaTra.SQLEditor
                                 currentStatement = new clsSQLStatement();
                                 parseData.SQLStatementSet.SQLStatements.Add(currentStatement);
 
-                                currentStatement.Tokens.Add(new clsSQLStatementToken(token.Key, Text, SQLstatementStart, SQLstatementEnd));
+                                currentStatement.Tokens.Add(new clsSQLStatementToken(token.Key, tokenText, tokenStart, tokenEnd));
                                 continue;
                             }
                         }
@@ -137,12 +135,12 @@ namespace DaldaTra.SQLEditor
                         if ((token.Key != null && token.Key == "StatementEnd") && statementStarted)
                         {
                             statementStarted = false;
-                            currentStatement.Tokens.Add(new clsSQLStatementToken(token.Key, Text, SQLstatementStart, SQLstatementEnd));
+                            currentStatement.Tokens.Add(new clsSQLStatementToken(token.Key, tokenText, tokenStart, tokenEnd));
                             currentStatement = null;
                         }
                         else if (statementStarted)
                         {
-                            currentStatement.Tokens.Add(new clsSQLStatementToken(token.Key, Text, SQLstatementStart, SQLstatementEnd));
+                            currentStatement.Tokens.Add(new clsSQLStatementToken(token.Key, tokenText, tokenStart, tokenEnd));
                         }
                     }
                 }
@@ -159,11 +157,11 @@ namespace DaldaTra.SQLEditor
                             statement.Name = statement.Tokens[1].Text.Trim();
                         }
                         // Leading tokens before the first statement start are removed.
-                        for (int I = 0; I < statement.TokenCount; I++)
+                        for (int i = 0; i < statement.TokenCount; i++)
                         {
-                            if (statement.Tokens[I].IsStatementStart == true)
+                            if (statement.Tokens[i].IsStatementStart == true)
                             {
-                                statement.Tokens.RemoveRange(0, I);
+                                statement.Tokens.RemoveRange(0, i);
                                 break;
                             }
                         }
@@ -186,18 +184,18 @@ namespace DaldaTra.SQLEditor
                     var token = tokens.ReadToken();
                     if (token is IToken)
                     {
-                        string Text = request.Snapshot.GetSubstring(token.StartOffset, token.Length);
+                        string tokenText = request.Snapshot.GetSubstring(token.StartOffset, token.Length);
 
-                        int SQLstatementStart = token.StartOffset - skipLocation;
-                        int SQLstatementEnd = token.EndOffset - skipLocation;
+                        int tokenStart = token.StartOffset - skipLocation;
+                        int tokenEnd = token.EndOffset - skipLocation;
 
-                        if (Text == PARSE_TYPE_TOKENS)
+                        if (tokenText == PARSE_TYPE_TOKENS)
                         {
                             tokens.ReadToken();
                         }
                         else
                         {
-                            parseData.SQLStatementTokens.Add(new clsSQLStatementToken(token.Key, Text, SQLstatementStart, SQLstatementEnd));
+                            parseData.SQLStatementTokens.Add(new clsSQLStatementToken(token.Key, tokenText, tokenStart, tokenEnd));
                         }
                     }
                 }
@@ -297,13 +295,13 @@ namespace DaldaTra.SQLEditor
             // Assign subquery IDs and levels to all tokens
             int statementLevel = 0;
             // A "(" at index 0 is handled outside the loop below, so it is counted here.
-            int parenInStateLevel = parserResult.FullStatementTokens[0].IsOpenParenthesis ? 1 : 0;
+            int openParenthesisCount = parserResult.FullStatementTokens[0].IsOpenParenthesis ? 1 : 0;
             List<int> statementLevelID = new List<int>();
-            int parentStatementIDOffset = 1;
+            int lastStatementID = 1;
             // statementLevelID works as a stack of statement IDs. The last entry is the current
             // statement and the one before it is the parent. IDs only ever increase: 1 is the top
             // level, and each subquery takes the next number.
-            statementLevelID.Add(parentStatementIDOffset);
+            statementLevelID.Add(lastStatementID);
             // Top level tokens are always statement 1 at level 0
             parserResult.FullStatementTokens[0].Level = statementLevel;
             parserResult.FullStatementTokens[0].StatementID = statementLevelID[statementLevelID.Count - 1];
@@ -319,8 +317,8 @@ namespace DaldaTra.SQLEditor
                     parserResult.FullStatementTokens[i - 1].Level = statementLevel;
                     parserResult.FullStatementTokens[i].Level = statementLevel;
 
-                    parentStatementIDOffset++;
-                    statementLevelID.Add(parentStatementIDOffset);
+                    lastStatementID++;
+                    statementLevelID.Add(lastStatementID);
                     parserResult.FullStatementTokens[i - 1].StatementID = statementLevelID[statementLevelID.Count - 1];
                     parserResult.FullStatementTokens[i].StatementID = statementLevelID[statementLevelID.Count - 1];
                     if (statementLevelID.Count > 1)
@@ -331,8 +329,8 @@ namespace DaldaTra.SQLEditor
                 }
                 else if (parserResult.FullStatementTokens[i].IsOpenParenthesis)
                 {
-                    // parenInStateLevel counts every open parenthesis, subquery openers included.
-                    parenInStateLevel++;
+                    // Every open parenthesis is counted, subquery openers included.
+                    openParenthesisCount++;
                     // Tokens in a parenthesis group are at the same level
                     parserResult.FullStatementTokens[i].Level = statementLevel;
                     parserResult.FullStatementTokens[i].StatementID = statementLevelID[statementLevelID.Count - 1];
@@ -343,14 +341,14 @@ namespace DaldaTra.SQLEditor
                 }
                 else if (parserResult.FullStatementTokens[i].IsCloseParenthesis)
                 {
-                    parenInStateLevel--;
+                    openParenthesisCount--;
 
                     // This closes the subquery when the count of open subqueries is one more than
                     // the count of parentheses still open. For example, in "(SELECT (1))" the
                     // inner ")" brings the count from 2 to 1; level 1 minus 1 gives 0, so the
                     // subquery stays open. The outer ")" brings it to 0; 1 minus 0 gives 1, so the
                     // level and ID stack are popped.
-                    if (statementLevel - parenInStateLevel == 1)
+                    if (statementLevel - openParenthesisCount == 1)
                     {
                         parserResult.FullStatementTokens[i].Level = statementLevel;
                         parserResult.FullStatementTokens[i].StatementID = statementLevelID[statementLevelID.Count - 1];
