@@ -76,29 +76,29 @@ namespace DaldaTra.SQLEditor
         public override bool RequestSession(IEditorView view, bool canCommitWithoutPopup)
         {
             clsDatabase database = null;
-            if (((ITextView)view).SyntaxEditor.Tag != null)
+            if (view.SyntaxEditor.Tag != null)
             {
-                if (((ITextView)view).SyntaxEditor.Tag is clsDatabase)
+                if (view.SyntaxEditor.Tag is clsDatabase)
                 {
-                    database = (clsDatabase)((ITextView)view).SyntaxEditor.Tag;
+                    database = (clsDatabase)view.SyntaxEditor.Tag;
                 }
             }
             if (database == null) return false;
 
-            SQLParserResult token = SQLParser.StaticParseContext(view);
-            if (token == null) return false;
-            if (token.ActiveToken == null) return false;
+            SQLParserResult parserResult = SQLParser.StaticParseContext(view);
+            if (parserResult == null) return false;
+            if (parserResult.ActiveToken == null) return false;
 
             // where are we in the table/schema parameter
             int IdentifierNumber = 0;
             // Counts the qualifiers before the caret, e.g. "sch.tbl.|" gives 2 and "sch.|" gives
             // 1.
-            if (token.ActiveToken.ContextIdentifier2 != string.Empty)
+            if (parserResult.ActiveToken.ContextIdentifier2 != string.Empty)
                 IdentifierNumber = 2;
-            else if (token.ActiveToken.ContextIdentifier1 != string.Empty)
+            else if (parserResult.ActiveToken.ContextIdentifier1 != string.Empty)
                 IdentifierNumber = 1;
             // A period with nothing qualified before it has nothing to look up.
-            if (token.ActiveToken.IsPeriodChar)
+            if (parserResult.ActiveToken.IsPeriodChar)
             {
                 if (IdentifierNumber == 0) return false;
             }
@@ -143,28 +143,28 @@ namespace DaldaTra.SQLEditor
 
                     // Columns are added for a statement's table only when exactly one table is
                     // named, so a join adds none.
-                    if (token.ContextStatementTableList.Count == 1)
+                    if (parserResult.ContextStatementTableList.Count == 1)
                     {
-                        if (token.ContextStatementTableList[0].Identifiers.Count == 2)
+                        if (parserResult.ContextStatementTableList[0].Identifiers.Count == 2)
                         {
                             LookingForContextTableInSchema = true;
                             // Identifiers are stored innermost first: index 0 is the table, index
                             // 1 the schema.
-                            ContextTableName = token.ContextStatementTableList[0].Identifiers[0].TextNoDelimiter;
-                            ContextTableSchema = token.ContextStatementTableList[0].Identifiers[1].TextNoDelimiter;
+                            ContextTableName = parserResult.ContextStatementTableList[0].Identifiers[0].TextNoDelimiter;
+                            ContextTableSchema = parserResult.ContextStatementTableList[0].Identifiers[1].TextNoDelimiter;
                         }
                     }
                 }
                 else if (IdentifierNumber == 1)
                 {
                     LookingForTablesInSchema = true;
-                    LookingForSchema = token.ActiveToken.ContextIdentifier1;
+                    LookingForSchema = parserResult.ActiveToken.ContextIdentifier1;
                 }
                 else if (IdentifierNumber == 2)
                 {
                     LookingForColumnsInSchema = true;
-                    LookingForTable = token.ActiveToken.ContextIdentifier1;
-                    LookingForSchema = token.ActiveToken.ContextIdentifier2;
+                    LookingForTable = parserResult.ActiveToken.ContextIdentifier1;
+                    LookingForSchema = parserResult.ActiveToken.ContextIdentifier2;
                 }
             }
             else
@@ -172,19 +172,19 @@ namespace DaldaTra.SQLEditor
                 if (IdentifierNumber == 0)
                 {
                     LookingForTablesNoSchema = true;
-                    if (token.ContextStatementTableList.Count == 1)
+                    if (parserResult.ContextStatementTableList.Count == 1)
                     {
-                        if (token.ContextStatementTableList[0].Identifiers.Count == 1)
+                        if (parserResult.ContextStatementTableList[0].Identifiers.Count == 1)
                         {
                             LookingForContextTableNoSchema = true;
-                            ContextTableName = token.ContextStatementTableList[0].Identifiers[0].TextNoDelimiter;
+                            ContextTableName = parserResult.ContextStatementTableList[0].Identifiers[0].TextNoDelimiter;
                         }
                     }
                 }
                 else if (IdentifierNumber == 1)
                 {
                     LookingForColumnsNoSchema = true;
-                    LookingForTable = token.ActiveToken.ContextIdentifier1;
+                    LookingForTable = parserResult.ActiveToken.ContextIdentifier1;
                 }
             }
 
@@ -408,19 +408,19 @@ namespace DaldaTra.SQLEditor
             bool Others = false;
             // Other identifiers from the statement are added unless they match an item of any kind
             // already listed, or appear twice; the identifier being typed is left out.
-            foreach (clsSQLStatementToken tokeni in token.FullStatementTokens)
+            foreach (clsSQLStatementToken statementToken in parserResult.FullStatementTokens)
             {
-                if (tokeni.IsIdentifier && !tokeni.IsActiveToken)
+                if (statementToken.IsIdentifier && !statementToken.IsActiveToken)
                 {
-                    if (!Duplicates.Contains("schema:" + tokeni.Text) &&
-                        !Duplicates.Contains("table:" + tokeni.Text) &&
-                        !Duplicates.Contains("view:" + tokeni.Text) &&
-                        !Duplicates.Contains("column:" + tokeni.Text) &&
-                        !Duplicates.Contains(tokeni.Text))
+                    if (!Duplicates.Contains("schema:" + statementToken.Text) &&
+                        !Duplicates.Contains("table:" + statementToken.Text) &&
+                        !Duplicates.Contains("view:" + statementToken.Text) &&
+                        !Duplicates.Contains("column:" + statementToken.Text) &&
+                        !Duplicates.Contains(statementToken.Text))
                     {
-                        Duplicates.Add(tokeni.Text);
+                        Duplicates.Add(statementToken.Text);
                         Others = true;
-                        CompletionItem citem = new CompletionItem(tokeni.Text, null, null);
+                        CompletionItem citem = new CompletionItem(statementToken.Text, null, null);
                         citem.Tag = "other";
                         session.Items.Add(citem);
                     }
