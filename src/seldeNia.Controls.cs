@@ -110,11 +110,11 @@ namespace DaldaTra.SQLEditor
             typeProvider.RegisterAll();
 
             //custom current line highlighting
-            var _stylingRegistry = ActiproSoftware.UI.WinForms.Controls.SyntaxEditor.Highlighting.AmbientHighlightingStyleRegistry.Instance;
+            var stylingRegistry = ActiproSoftware.UI.WinForms.Controls.SyntaxEditor.Highlighting.AmbientHighlightingStyleRegistry.Instance;
             // The registry is a shared instance, so this background applies to every editor using
             // it, not only this one.
-            var _style = _stylingRegistry[typeProvider.CurrentLine];
-            _style.Background = Color.FromArgb(248, 248, 248);
+            var style = stylingRegistry[typeProvider.CurrentLine];
+            style.Background = Color.FromArgb(248, 248, 248);
 
             // Default value is true
             this.syntaxeditor.CanBackspaceOverSpacesToTabStop = false;
@@ -279,7 +279,7 @@ namespace DaldaTra.SQLEditor
 
         #endregion
 
-        private void X_syntaxeditor_DocumentParseDataChanged(object sender, EventArgs e)
+        private void syntaxeditor_DocumentParseDataChanged(object sender, EventArgs e)
         {
         }
 
@@ -1031,12 +1031,12 @@ namespace DaldaTra.SQLEditor
                 Filter = tr => tr.Tag.IsEnabled
             };
             // This is the same search with SearchUp set, so it wraps past the top instead.
-            TagVersionRange<BookmarkIndicatorTag> nextBookmarkTVR = this.syntaxeditor.Document.IndicatorManager.Bookmarks.FindNext(this.syntaxeditor.ActiveView.Selection.EndSnapshotOffset.Line, searchOptions);
+            TagVersionRange<BookmarkIndicatorTag> previousBookmarkTVR = this.syntaxeditor.Document.IndicatorManager.Bookmarks.FindNext(this.syntaxeditor.ActiveView.Selection.EndSnapshotOffset.Line, searchOptions);
 
-            if (nextBookmarkTVR != null)
+            if (previousBookmarkTVR != null)
             {
 
-                this.syntaxeditor.ActiveView.Selection.CaretOffset = nextBookmarkTVR.VersionRange.Translate(this.syntaxeditor.ActiveView.CurrentSnapshot).StartOffset;
+                this.syntaxeditor.ActiveView.Selection.CaretOffset = previousBookmarkTVR.VersionRange.Translate(this.syntaxeditor.ActiveView.CurrentSnapshot).StartOffset;
             }
 
             this.syntaxeditor.ActiveView.Scroller.ScrollLineToVisibleMiddle();
@@ -1261,7 +1261,7 @@ namespace DaldaTra.SQLEditor
 
                     // r is incremented inside the call, so row numbers start at 1. A token without
                     // a key shows "{NULL}".
-                    dt.Rows.Add((r = r + 1), t.StartOffset, t.EndOffset, t.Key ?? "{NULL}", s);
+                    dt.Rows.Add(++r, t.StartOffset, t.EndOffset, t.Key ?? "{NULL}", s);
                 }
             }
 
@@ -1395,12 +1395,12 @@ namespace DaldaTra.SQLEditor
         public void usrOutliningCollapseAll()
         {
 
-            IOutliningNode on = this.syntaxeditor.Document.OutliningManager.RootNode;
+            IOutliningNode root = this.syntaxeditor.Document.OutliningManager.RootNode;
             // Only three levels below the root are collapsed. Anything nested deeper keeps its
             // state.
-            for (int i = 0; i < on.Count; i++)
+            for (int i = 0; i < root.Count; i++)
             {
-                IOutliningNode node2 = on[i];
+                IOutliningNode node2 = root[i];
                 node2.IsCollapsed = true;
                 for (int x = 0; x < node2.Count; x++)
                 {
@@ -1417,12 +1417,12 @@ namespace DaldaTra.SQLEditor
 
         public void usrOutliningExpandAll()
         {
-            IOutliningNode on = this.syntaxeditor.Document.OutliningManager.RootNode;
+            IOutliningNode root = this.syntaxeditor.Document.OutliningManager.RootNode;
             // Only three levels below the root are expanded. Anything nested deeper keeps its
             // state.
-            for (int i = 0; i < on.Count; i++)
+            for (int i = 0; i < root.Count; i++)
             {
-                IOutliningNode node2 = on[i];
+                IOutliningNode node2 = root[i];
                 node2.IsCollapsed = false;
                 for (int x = 0; x < node2.Count; x++)
                 {
@@ -1501,16 +1501,16 @@ namespace DaldaTra.SQLEditor
         public void usrGotoPreviousStatement()
         {
             int selPos = this.syntaxeditor.ActiveView.Selection.StartOffset;
-            IOutliningNode on = this.syntaxeditor.Document.OutliningManager.RootNode;
+            IOutliningNode root = this.syntaxeditor.Document.OutliningManager.RootNode;
 
             bool isHit = false;
             // Top-level nodes are scanned from the end. A statement qualifies only if it ends
             // strictly before the caret, so the statement holding the caret, or whose end the
             // caret sits on, is skipped. Statements are looked for at top level and one level
             // inside outer ranges only.
-            for (int i = on.Count - 1; i >= 0; i--)
+            for (int i = root.Count - 1; i >= 0; i--)
             {
-                IOutliningNode node2 = on[i];
+                IOutliningNode node2 = root[i];
                 if (node2.Definition is SQLStatementOutliningNodeDefinition)
                 {
                     if (node2.SnapshotRange.EndOffset < selPos)
@@ -1551,11 +1551,11 @@ namespace DaldaTra.SQLEditor
         public void usrGotoTopOfStatement()
         {
             int selPos = this.syntaxeditor.ActiveView.Selection.StartOffset;
-            IOutliningNode on = this.syntaxeditor.Document.OutliningManager.RootNode;
+            IOutliningNode root = this.syntaxeditor.Document.OutliningManager.RootNode;
             bool isHit = false;
-            for (int i = 0; i < on.Count; i++)
+            for (int i = 0; i < root.Count; i++)
             {
-                IOutliningNode node2 = on[i];
+                IOutliningNode node2 = root[i];
                 if (node2.Definition is SQLStatementOutliningNodeDefinition)
                 {
                     // Both ends are inclusive, so when one statement ends exactly where the next
@@ -1606,11 +1606,11 @@ namespace DaldaTra.SQLEditor
         public void usrGotoBottomOfStatement()
         {
             int selPos = this.syntaxeditor.ActiveView.Selection.StartOffset;
-            IOutliningNode on = this.syntaxeditor.Document.OutliningManager.RootNode;
+            IOutliningNode root = this.syntaxeditor.Document.OutliningManager.RootNode;
             bool isHit = false;
-            for (int i = 0; i < on.Count; i++)
+            for (int i = 0; i < root.Count; i++)
             {
-                IOutliningNode node2 = on[i];
+                IOutliningNode node2 = root[i];
                 if (node2.Definition is SQLStatementOutliningNodeDefinition)
                 {
                     if (node2.SnapshotRange.StartOffset <= selPos)
@@ -1660,12 +1660,12 @@ namespace DaldaTra.SQLEditor
         {
 
             int selPos = this.syntaxeditor.ActiveView.Selection.StartOffset;
-            IOutliningNode on = this.syntaxeditor.Document.OutliningManager.RootNode;
+            IOutliningNode root = this.syntaxeditor.Document.OutliningManager.RootNode;
 
             bool isHit = false;
-            for (int i = 0; i < on.Count; i++)
+            for (int i = 0; i < root.Count; i++)
             {
-                IOutliningNode node2 = on[i];
+                IOutliningNode node2 = root[i];
                 if (node2.Definition is SQLStatementOutliningNodeDefinition)
                 {
                     // The test is strictly greater, so a caret at the very start of a statement
@@ -1800,7 +1800,7 @@ namespace DaldaTra.SQLEditor
             this.usrTextConvertSpacesToTabs();
         }
 
-        private void tsmiEditorAdvancedSelectedLines_Click(object sender, EventArgs e)
+        private void tsmiEditorUntabifySelectedLines_Click(object sender, EventArgs e)
         {
             this.usrTextConvertTabsToSpaces();
         }

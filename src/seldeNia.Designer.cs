@@ -636,7 +636,7 @@ namespace DaldaTra.SQLEditor
 			this.tsmiEditorUntabifySelectedLines.Name = "tsmiEditorUntabifySelectedLines";
 			this.tsmiEditorUntabifySelectedLines.Size = new System.Drawing.Size(340, 22);
 			this.tsmiEditorUntabifySelectedLines.Text = "Untabify Selected Lines                     Ctrl+R, Ctrl+S";
-			this.tsmiEditorUntabifySelectedLines.Click += new System.EventHandler(this.tsmiEditorAdvancedSelectedLines_Click);
+			this.tsmiEditorUntabifySelectedLines.Click += new System.EventHandler(this.tsmiEditorUntabifySelectedLines_Click);
 			// 
 			// toolStripMenuItem1
 			// 
