@@ -57,7 +57,7 @@ namespace DaldaTra.SQLEditor
                 // The folding start is the end of the last line terminator or block comment, not
                 // the token's own start. Leading keywords and comments on the same line then stay
                 // inside the fold. It is 0 until one is seen.
-                int LastNonWhitespaceOffset = 0;
+                int lastTerminatorEndOffset = 0;
 
                 var tokens = snapshot.GetReader(0);
                 while (!tokens.IsAtSnapshotEnd)
@@ -70,7 +70,7 @@ namespace DaldaTra.SQLEditor
                         // Take note of line endings or end of comment blocks to be used for creating outlining regions
                         if (token.Key == "LineTerminator" || token.Key == "CommentEndDelimiter")
                         {
-                            LastNonWhitespaceOffset = token.EndOffset;
+                            lastTerminatorEndOffset = token.EndOffset;
                         }
 
                         // Check for basic statement region start
@@ -80,7 +80,7 @@ namespace DaldaTra.SQLEditor
                             if (token.Key.StartsWith("StatementStart") || token.Key.StartsWith("NameStart"))
                             {
                                 basicStatementRegionStarted = true;
-                                basicStatementRegionStartOffset = LastNonWhitespaceOffset;
+                                basicStatementRegionStartOffset = lastTerminatorEndOffset;
                                 // The token that opens a statement is not checked as a region
                                 // comment or a statement end.
                                 continue;
@@ -94,7 +94,7 @@ namespace DaldaTra.SQLEditor
                             if (snapshot.GetSubstring(token.StartOffset, token.Length).Trim().ToLower().StartsWith("#region"))
                             {
                                 outerRegionStarted = true;
-                                outerRegionStartOffset = LastNonWhitespaceOffset;
+                                outerRegionStartOffset = lastTerminatorEndOffset;
                             }
                         }
 
@@ -105,7 +105,7 @@ namespace DaldaTra.SQLEditor
                             if (snapshot.GetSubstring(token.StartOffset, token.Length).Trim().ToLower().StartsWith("#region"))
                             {
                                 innerRegionStarted = true;
-                                innerRegionStartOffset = LastNonWhitespaceOffset;
+                                innerRegionStartOffset = lastTerminatorEndOffset;
                             }
                         }
 

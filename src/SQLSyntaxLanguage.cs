@@ -24,11 +24,11 @@ namespace DaldaTra.SQLEditor
         public SQLSyntaxLanguage() : base("SQL")
         {
             // Set language syntaxes
-            using (Stream FS = Assembly.GetExecutingAssembly().GetManifestResourceStream("seldeNia.Sql.langdef"))
+            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("seldeNia.Sql.langdef"))
             {
                 // The language definition is an embedded resource. If that resource name changes,
                 // this stream is null and initialization fails.
-                new SyntaxLanguageDefinitionSerializer().InitializeFromStream(this, FS);
+                new SyntaxLanguageDefinitionSerializer().InitializeFromStream(this, stream);
             }
 
             // Register the structure matcher
